@@ -1,0 +1,99 @@
+using DotSpatial.Controls;
+using LANTEREL.GML.Common;
+using System;
+using System.Collections.Generic;
+
+namespace LANTEREL.GML.Export
+{
+    /// <summary>
+    /// Base for version-specific exporters. A subclass constructor must set both writer fields,
+    /// since Export dereferences them without a null check.
+    /// </summary>
+    public abstract class GmlExporter
+    {
+        protected GmlVersion m_eGmlVersion = GmlVersion.VerUndefined;
+        protected GmlSchemaWriter m_pGmlSchemaWriter = null;
+        protected GmlDocumentWriter m_pGmlDocumentWriter = null;
+
+        public delegate void ProcessEventHandler(string name, long totalCount, long count);
+        ProcessEventHandler m_ProcessEvent;
+        public event ProcessEventHandler OnCurrentProcessStatus
+        {
+            add
+            {
+                m_ProcessEvent += value;
+            }
+            remove
+            {
+                m_ProcessEvent -= value;
+            }
+        }
+
+        /// <summary>
+        /// The file name without extension is passed as the third argument, which the document
+        /// writer uses in the schemaLocation text. For "C:\out\roads.gml" that is "roads".
+        /// </summary>
+        public bool Export(IList<IMapLayer> LayerList, string GmlFileName)
+        {
+            string featureName = System.IO.Path.GetFileNameWithoutExtension(GmlFileName);
+
+            // The relay handlers are attached for this call and detached at the end. If
+            // WriteDocument throws, the detach lines never run and the handlers stay attached, so
+            // later calls would report every event twice.
+            m_pGmlDocumentWriter.OnCurrentProcessStatus += new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
+
+            m_pGmlSchemaWriter.OnCurrentProcessStatus += new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
+
+            m_pGmlDocumentWriter.WriteDocument(LayerList, GmlFileName, featureName);
+
+            m_pGmlDocumentWriter.OnCurrentProcessStatus -= new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
+
+            m_pGmlSchemaWriter.OnCurrentProcessStatus -= new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
+            // Returns true whatever WriteDocument returned, so a failed write is not visible to
+            // the caller.
+            return true;
+        }
+
+
+        /// <summary>
+        /// Forwards writer progress to this exporter's own subscribers, so callers never subscribe
+        /// to the writers directly.
+        /// </summary>
+        void m_pGmlSchemaWriter_OnCurrentProcessStatus(string name, long totalCount, long count)
+        {
+            if (m_ProcessEvent != null)
+                m_ProcessEvent(name, totalCount, count);
+        }
+        void m_pGmlDocumentWriter_OnCurrentProcessStatus(string name, long totalCount, long count)
+        {
+            if (m_ProcessEvent != null)
+                m_ProcessEvent(name, totalCount, count);
+        }
+
+
+        public bool Export(IMapLayer Layer, string GmlFileName)
+        {
+            List<IMapLayer> LayerList = new List<IMapLayer>();
+            LayerList.Add(Layer);
+            return Export(LayerList, GmlFileName);
+        }
+    
+
+        /// <summary>
+        /// Writes one file per layer, named after the layer's data set, inside FolderPath. Two
+        /// layers whose data sets share a name write to the same path, and the later one overwrites
+        /// the earlier.
+        /// </summary>
+        public bool MultiExport(IList<IMapLayer> LayerList, string FolderPath)
+        {
+            for (int i = 0 ; i < LayerList.Count ; i++)
+            {
+                var Layer = LayerList[i];
+                var FeatureName = GmlCommon.GetFeatureName(Layer);
+                var GmlFileName = System.IO.Path.Combine(FolderPath, String.Format("{0}.gml", FeatureName));
+                Export(Layer, GmlFileName);
+            }
+            return true;
+        }
+    }
+}

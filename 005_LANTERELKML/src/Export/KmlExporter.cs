@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+
+using LANTEREL.KML.Common;
+
+namespace LANTEREL.KML.Export
+{
+    /// <summary>
+    /// Base for version-specific exporters; a subclass constructor must assign the document writer,
+    /// or Export fails on a null reference.
+    /// </summary>
+    public abstract class KmlExporter
+    {
+        protected KmlVersion m_eKmlVersion = KmlVersion.VerUndefined;
+        protected KmlSchemaWriter m_pKmlSchemaWriter = null;
+        protected KmlDocumentWriter m_pKmlDocumentWriter = null;
+
+        public delegate void ProcessEventHandler(string name, long totalCount, long count);
+        private event ProcessEventHandler _process;
+
+        public event ProcessEventHandler OnCurrentProcessStatus
+        {
+            add { _process += value; }
+            remove { _process -= value; }
+        }
+        protected KmlExporter()
+        {
+           
+        }
+
+        public bool Export(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string KmlFileName)
+        {
+            string sDocumentID = System.IO.Path.GetFileNameWithoutExtension(KmlFileName);
+            string documentName = "";
+            string sDocumentDesc = "";
+
+            // Relays the writer's progress to this exporter's subscribers only for the duration of
+            // one write; the removal below detaches the same method, so repeated exports never
+            // stack handlers.
+            m_pKmlDocumentWriter.OnCurrentProcessStatus += new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
+            // If this throws, the handler stays attached and later exports report progress twice.
+            m_pKmlDocumentWriter.WriteDocument(LayerList, KmlFileName, sDocumentID, documentName, sDocumentDesc);
+            m_pKmlDocumentWriter.OnCurrentProcessStatus -= new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
+
+            // Always true; failures surface as exceptions, not as false.
+            return true;
+        }
+        void m_pKmlDocumentWriter_OnCurrentProcessStatus(string name, long totalCount, long count)
+        {
+            if (_process != null)
+            {
+                _process(name, totalCount,count);
+            }
+        }
+
+        public bool Export(ZALRATIA.Core.LegendSchema.IUSchema.MapLayer Layer, string KmlFileName)
+        {
+            List<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> pLayerList = new List<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer>();
+            pLayerList.Add(Layer);
+
+            return Export(pLayerList, KmlFileName); 
+        }
+
+        /// <summary>
+        /// Writes one file per layer named after its feature, so two layers with the same feature
+        /// name leave only the last file.
+        /// </summary>
+        public bool MultiExport(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string FolderPath)
+        {
+            for (int i = 0; i < LayerList.Count; i++)
+            {
+                ZALRATIA.Core.LegendSchema.IUSchema.MapLayer pMapLayer = LayerList[i];
+                string strFeatureName = KmlCommon.GetFeatureName(pMapLayer.Layer);
+
+                string sKmlFileName = null;
+                sKmlFileName = System.IO.Path.Combine(FolderPath, string.Format("{0}.kml", strFeatureName));
+                Export(pMapLayer, sKmlFileName);
+            }
+            return true;
+        }
+    }
+}
