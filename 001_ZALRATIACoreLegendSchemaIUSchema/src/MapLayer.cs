@@ -5,11 +5,9 @@ using DotSpatial.Symbology;
 using ZALRATIA.Core.GeoCommon.Constants;
 using System;
 using System.Collections.Generic;
-using ZALRATIA.Core.GeoCommon.LabelandLgnd.Legend;
 using System.Linq;
 using System.Drawing;
 using DotSpatial.Data;
-using ZALRATIA.Core.GeoCommon.Symbols;
 
 namespace ZALRATIA.Core.LegendSchema.IUSchema
 {
@@ -134,7 +132,11 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
         public bool IsVisible
         {
             get { return _isvisible; }
-            set { _isvisible = value; }
+            set
+            {
+                _isvisible = value;
+                OnPropertyChanged("IsVisible");
+            }
         }
 
         public NGILayerType NGILayerType
@@ -144,13 +146,13 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
         }
 
         /// <summary>
-        /// The getter reports SelectionEnabled, while the setter writes IsSelected.
+        /// Reads and writes the layer's IsSelected flag.
         /// </summary>
         public bool IsSelectedLayer
         {
             get
             {
-                return Layer.SelectionEnabled;
+                return Layer.IsSelected;
             }
             set
             {
@@ -252,10 +254,19 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
             get { return _featurelgndcategory.LabelFieldNameList; }
         }
 
+        /// <summary>
+        /// Labels show while the legend category has a label field. Setting false clears the field,
+        /// which hides the labels; true cannot choose a field, so the getter keeps its value and the
+        /// notification resets a bound control to it.
+        /// </summary>
         public bool IsVisibleLabel
         {
             get { return !string.IsNullOrEmpty(_featurelgndcategory.LabelField); }
-            set{IsVisibleLabel = value;}
+            set
+            {
+                if (!value) _featurelgndcategory.LabelField = "";
+                OnPropertyChanged("IsVisibleLabel");
+            }
         }
 
         public string UniqueFieldName

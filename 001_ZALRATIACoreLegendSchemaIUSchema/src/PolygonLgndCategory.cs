@@ -7,6 +7,7 @@ using DotSpatial.Symbology;
 using System.Reflection;
 using log4net;
 using DotSpatial.Controls;
+using DotSpatial.Data;
 using ZALRATIA.Core.GeoCommon.Constants;
 
 namespace ZALRATIA.Core.LegendSchema.IUSchema

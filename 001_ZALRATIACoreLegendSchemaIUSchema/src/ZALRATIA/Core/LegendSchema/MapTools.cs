@@ -443,23 +443,34 @@ namespace ZALRATIA.Core.LegendSchema
                         simpleSym.UseOutline = useOutline;
                         simpleSym.OutlineColor = theOutlineColor;
                         simpleSym.OutlineWidth = theOutlineWidth;
-                        // Shape names are compared case-insensitively. An unknown name gives a
-                        // rectangle, the same as "RECTANGLE".
+                        // Shape names are compared case-insensitively. Both the PointShape names
+                        // and the SimplePointSymbolType names that a saved .nss holds are read,
+                        // with the shapes LgndItem maps them to. An unknown name gives a rectangle.
                         switch (simplePointSymbolType.ToString().ToUpper())
                         {
                             case "RECTANGLE":
+                            case "SQUARE":
                                 simpleSym.PointShape = PointShape.Rectangle;
                                 break;
                             case "TRIANGLE":
+                            case "ARROW":
+                            case "LEFTTRIANGLE":
                                 simpleSym.PointShape = PointShape.Triangle;
                                 break;
                             case "DIAMOND":
                                 simpleSym.PointShape = PointShape.Diamond;
                                 break;
+                            case "CROSS_NORTH":
+                            case "CROSS":
+                                simpleSym.PointShape = PointShape.Undefined;
+                                break;
                             case "STAR":
+                            case "STAR_4":
+                            case "PENTAGRAM":
                                 simpleSym.PointShape = PointShape.Star;
                                 break;
                             case "ELLIPSE":
+                            case "CIRCLE":
                                 simpleSym.PointShape = PointShape.Ellipse;
                                 break;
                             default:
@@ -716,23 +727,33 @@ namespace ZALRATIA.Core.LegendSchema
                             simpleSym.UseOutline = useOutline;
                             simpleSym.OutlineColor = theOutlineColor;
                             simpleSym.OutlineWidth = theOutlineWidth;
-                            // Unknown shape names fall back to a rectangle, as in the XML
-                            // overload.
+                            // Shape names are read as in the XML overload; unknown names fall
+                            // back to a rectangle.
                             switch (simplePointSymbolType.ToString().ToUpper())
                             {
                                 case "RECTANGLE":
+                                case "SQUARE":
                                     simpleSym.PointShape = PointShape.Rectangle;
                                     break;
                                 case "TRIANGLE":
+                                case "ARROW":
+                                case "LEFTTRIANGLE":
                                     simpleSym.PointShape = PointShape.Triangle;
                                     break;
                                 case "DIAMOND":
                                     simpleSym.PointShape = PointShape.Diamond;
                                     break;
+                                case "CROSS_NORTH":
+                                case "CROSS":
+                                    simpleSym.PointShape = PointShape.Undefined;
+                                    break;
                                 case "STAR":
+                                case "STAR_4":
+                                case "PENTAGRAM":
                                     simpleSym.PointShape = PointShape.Star;
                                     break;
                                 case "ELLIPSE":
+                                case "CIRCLE":
                                     simpleSym.PointShape = PointShape.Ellipse;
                                     break;
                                 default:
