@@ -381,7 +381,7 @@ namespace LANTEREL.InterConversion
                 ngiRecord = new NGIRecord();
                 ngiRecord.Id = recordId;
                 // A single part gives the plain type. Multiple parts give the multi type with the
-                // part count in PrimitiveCount.
+                // part count in PrimitiveCount; each part gets a vertex count of 1 for the writer.
                 if (geometry.NumGeometries == 1)
                 {
                     ngiRecord.SpatialType = "POINT";
@@ -395,6 +395,7 @@ namespace LANTEREL.InterConversion
                 {
                     DotSpatial.Topology.IBasicGeometry pointPart = geometry.GetBasicGeometryN(i);
                     DotSpatial.Topology.IPoint point = pointPart as DotSpatial.Topology.IPoint;
+                    ngiRecord.VertexCounts.Add(1);
                     ngiRecord.Vertices.Add(CreateNGIPoint(point));
                 }
             }

@@ -35,8 +35,7 @@ namespace LANTEREL.InterConversion.BaseClass
             {
                 BaseLayer aoLayer = _layerList[i];
                 string fcName = aoLayer.LayerName;
-                // The alias is set to the name itself, so only the layer name can ever match.
-                string fcAlias = fcName;
+                string fcAlias = aoLayer.LayerAlias;
                 if (layerName == fcName || layerName == fcAlias) return aoLayer;
             }
             return null;

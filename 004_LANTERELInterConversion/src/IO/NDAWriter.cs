@@ -167,9 +167,14 @@ namespace LANTEREL.InterConversion.IO
                             else
                                 line = line + ", " + value.ToString();
                             break;
-                        // DATE fields and unknown types add nothing to the line, so their columns
-                        // are left out of the record.
+                        // DATE values are written unquoted as yyyyMMdd (empty when null), which
+                        // NDAReader reads like a number. Unknown types add nothing, as NDAReader
+                        // reads nothing for them.
                         case LANTEREL.InterConversion.Const.NDAFieldType.DATE:
+                            if (line == null)
+                                line = String.Format("{0:yyyyMMdd}", value);
+                            else
+                                line = line + ", " + String.Format("{0:yyyyMMdd}", value);
                             break;
                         default:
                             break;

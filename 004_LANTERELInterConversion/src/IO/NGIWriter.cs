@@ -222,8 +222,13 @@ namespace LANTEREL.InterConversion.IO
             }
         }
 
+        /// <summary>
+        /// MULTIPOINT has the MULTILINESTRING layout: the type and part count, then for each part
+        /// its vertex count (1) and its vertex.
+        /// </summary>
         private void WriteNGIMultiPointRecord(StreamWriter streamWriter, NGIRecord ngiRecord)
         {
+            this.WriteNGIMultiLineStringRecord(streamWriter, ngiRecord);
         }
 
         private void WriteNGILineStringRecord(StreamWriter streamWriter, NGIRecord ngiRecord)
@@ -356,9 +361,8 @@ namespace LANTEREL.InterConversion.IO
             }
         }
         /// <summary>
-        /// A multipolygon is written under a POLYGON header, with PrimitiveCount as NUMPARTS
-        /// followed by all rings of every sub-part, so the sub-part grouping in NumParts is not
-        /// written to the file.
+        /// Layout is "MULTIPOLYGON" with PrimitiveCount on one line, then for each sub-polygon a
+        /// NUMPARTS line with its ring count from NumParts, followed by those rings.
         /// </summary>
         private void WriteNGIMultiPolygonRecord(StreamWriter streamWriter, NGIRecord ngiRecord)
         {
@@ -366,23 +370,22 @@ namespace LANTEREL.InterConversion.IO
              {
                 // 레코드 ID 쓰기
                 streamWriter.WriteLine("$RECORD " + ngiRecord.Id.ToString());
-                streamWriter.WriteLine("POLYGON");
+                streamWriter.WriteLine(ngiRecord.SpatialType + " " + ngiRecord.PrimitiveCount.ToString());
 
-                // 내부 ring의 수
+                // 폴리곤 파트의 수
                 int numParts = ngiRecord.PrimitiveCount;
 
                 //정접의 순서
                 int vertexCountIndex = 0;
                 int vertexIndex = 0;
 
-                // 내부 ring의 수 작성
-                streamWriter.WriteLine("NUMPARTS " + numParts.ToString());
-
                 // 각 파트별 정검을 쓰기
                 for (int i = 0; i < numParts; i++)
                 {
                     //각 part에 있는 내부ring수
                     int subPCount = ngiRecord.NumParts[i];
+                    // 내부 ring의 수 작성
+                    streamWriter.WriteLine("NUMPARTS " + subPCount.ToString());
 
                     // Rings are counted across all sub-parts: with NumParts {2,1}, VertexCounts
                     // indexes 0 and 1 belong to part 0 and index 2 to part 1.
