@@ -116,8 +116,8 @@ namespace LANTEREL.GML.Export
 
         /// <summary>
         /// The gml:id joins the element name and the record number, for example "roads_7". The
-        /// attribute elements follow the geometry inside the feature element. Feature types other
-        /// than point, line and polygon get no geometry element.
+        /// attribute elements follow the geometry inside the feature element. A multipoint is
+        /// written like a point, one pointProperty per part.
         /// </summary>
         void WriteFeatureElement(XmlTextWriter AXmlTextWriter, string FeatureElementName, IFeature feature)
         {
@@ -129,6 +129,7 @@ namespace LANTEREL.GML.Export
             switch (feature.FeatureType)
             {
                 case FeatureType.Point:
+                case FeatureType.MultiPoint:
                     WritePointGeometryElement(AXmlTextWriter, geometry);
                     break;
                 case FeatureType.Line:

@@ -30,12 +30,14 @@ namespace LANTEREL.GML.Export
         }
 
         /// <summary>
-        /// The file name without extension is passed as the third argument, which the document
-        /// writer uses in the schemaLocation text. For "C:\out\roads.gml" that is "roads".
+        /// Writes the schema beside the document under the document's name with ".xsd", and passes
+        /// that file name as the third argument, which the document writer uses in the
+        /// schemaLocation text. For "C:\out\roads.gml" that is "roads.xsd" in "C:\out". True only
+        /// when both files were written.
         /// </summary>
         public bool Export(IList<IMapLayer> LayerList, string GmlFileName)
         {
-            string featureName = System.IO.Path.GetFileNameWithoutExtension(GmlFileName);
+            string xsdFileName = System.IO.Path.GetFileNameWithoutExtension(GmlFileName) + ".xsd";
 
             // The relay handlers are attached for this call and detached at the end. If
             // WriteDocument throws, the detach lines never run and the handlers stay attached, so
@@ -44,14 +46,13 @@ namespace LANTEREL.GML.Export
 
             m_pGmlSchemaWriter.OnCurrentProcessStatus += new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
 
-            m_pGmlDocumentWriter.WriteDocument(LayerList, GmlFileName, featureName);
+            bool bSchema = m_pGmlSchemaWriter.WriteSchema(LayerList, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(GmlFileName), xsdFileName));
+            bool bDocument = m_pGmlDocumentWriter.WriteDocument(LayerList, GmlFileName, xsdFileName);
 
             m_pGmlDocumentWriter.OnCurrentProcessStatus -= new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
 
             m_pGmlSchemaWriter.OnCurrentProcessStatus -= new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
-            // Returns true whatever WriteDocument returned, so a failed write is not visible to
-            // the caller.
-            return true;
+            return bSchema && bDocument;
         }
 
 
@@ -82,18 +83,19 @@ namespace LANTEREL.GML.Export
         /// <summary>
         /// Writes one file per layer, named after the layer's data set, inside FolderPath. Two
         /// layers whose data sets share a name write to the same path, and the later one overwrites
-        /// the earlier.
+        /// the earlier. True only when every layer was written.
         /// </summary>
         public bool MultiExport(IList<IMapLayer> LayerList, string FolderPath)
         {
+            bool bSuccess = true;
             for (int i = 0 ; i < LayerList.Count ; i++)
             {
                 var Layer = LayerList[i];
                 var FeatureName = GmlCommon.GetFeatureName(Layer);
                 var GmlFileName = System.IO.Path.Combine(FolderPath, String.Format("{0}.gml", FeatureName));
-                Export(Layer, GmlFileName);
+                bSuccess = Export(Layer, GmlFileName) && bSuccess;
             }
-            return true;
+            return bSuccess;
         }
     }
 }
