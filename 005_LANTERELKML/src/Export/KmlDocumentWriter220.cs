@@ -7,6 +7,7 @@ using System.Runtime.InteropServices;
 using System.Drawing.Imaging;
 using System.Windows.Media.Imaging;
 using Constants = ZALRATIA.Core.GeoCommon.Constants;
+using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Projections;
 using DotSpatial.Symbology;
@@ -44,7 +45,8 @@ namespace LANTEREL.KML.Export
         /// <summary>
         /// Writes styles, then schemas, then one Folder per layer, all inside a single Document
         /// element. The writer is always closed in finally, so a failure part way through still
-        /// releases the output file, though the file may be left incomplete.
+        /// releases the output file, though the file may be left incomplete. True only when the
+        /// whole document was written.
         /// </summary>
         public override bool WriteDocument(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, 
                                             string KmlFileName, string RefXsdFileName, string nameField, string DescField)
@@ -82,6 +84,7 @@ namespace LANTEREL.KML.Export
                 }
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();
+                bSuccess = true;
             }
             catch (Exception ex)
             {
@@ -173,17 +176,17 @@ namespace LANTEREL.KML.Export
         }
 
         /// <summary>
-        /// Produces eight hex digits in A, R, G, B order. For example, Color.FromArgb(255, 16, 32,
-        /// 48) gives "FF102030". With isUsed_Alpha set to false the alpha pair would be dropped,
-        /// leaving six digits.
+        /// Produces eight hex digits in A, B, G, R order, as KML's aabbggrr wants. For example,
+        /// Color.FromArgb(255, 16, 32, 48) gives "FF302010". With isUsed_Alpha set to false the
+        /// alpha pair would be dropped, leaving six digits.
         /// </summary>
         private string ConvertDrawingColor2Hexadecimal(System.Drawing.Color colorValue)
         {
             bool isUsed_Alpha = true;
             return string.Format("{0}{1}{2}{3}", isUsed_Alpha ? colorValue.A.ToString("X2") : string.Empty,
-                                                    colorValue.R.ToString("X2"),
+                                                    colorValue.B.ToString("X2"),
                                                     colorValue.G.ToString("X2"),
-                                                    colorValue.B.ToString("X2"));
+                                                    colorValue.R.ToString("X2"));
         }
 
         /// <summary>
@@ -203,9 +206,9 @@ namespace LANTEREL.KML.Export
 
         /// <summary>
         /// Writes one Style per legend category, for each layer. The id format "{layer}_{legend
-        /// text or Default}Style{idx}" must stay identical to the styleUrl built in
-        /// WriteFeatureElement, or placemarks will point at nothing. Geometry types other than the
-        /// three handled produce no style.
+        /// text or Default}Style{idx}", idx being the category's 1-based position (LgndItem.Id + 1),
+        /// must stay identical to the styleUrl built in WriteFeatureElement, or placemarks will
+        /// point at nothing. Geometry types other than the three handled produce no style.
         /// </summary>
         private void WriteStyleElement(System.Xml.XmlTextWriter AXmlTextWriter,
                                                 IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList)
@@ -219,9 +222,10 @@ namespace LANTEREL.KML.Export
             {
                 switch (maplayer.GeometryType)
                 {
-                    case Constants.GeometryType.MultiPoint:
+                    case Constants.GeometryType.Point:
                         foreach (ZALRATIA.Core.LegendSchema.IUSchema.LgndItem item in maplayer.FeatureLgndCategoryLegendItemList)
                         {
+                            idx = item.Id + 1;
                             AXmlTextWriter.WriteStartElement("Style");// Style start
                             // An empty or null legend text falls back to "Default", matching the
                             // same fallback used for placemark style names.
@@ -245,9 +249,10 @@ namespace LANTEREL.KML.Export
                             AXmlTextWriter.WriteEndElement();// </IconStyle> end
                         }
                         break;
-                    case Constants.GeometryType.LineString:
+                    case Constants.GeometryType.Line:
                         foreach (ZALRATIA.Core.LegendSchema.IUSchema.LgndItem item in maplayer.FeatureLgndCategoryLegendItemList)
                         {
+                            idx = item.Id + 1;
                             AXmlTextWriter.WriteStartElement("Style");// Style start
                             styleUrl_NameAttribute = string.Format("{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(item.LegendText) ? "Default" : item.LegendText, idx); // like this "대분류_특정도로Style1"
                             AXmlTextWriter.WriteAttributeString("id", styleUrl_NameAttribute);
@@ -268,6 +273,7 @@ namespace LANTEREL.KML.Export
                     case Constants.GeometryType.Polygon:
                         foreach (ZALRATIA.Core.LegendSchema.IUSchema.LgndItem item in maplayer.FeatureLgndCategoryLegendItemList)
                         {
+                            idx = item.Id + 1;
                             AXmlTextWriter.WriteStartElement("Style");// Style start
                             styleUrl_NameAttribute = string.Format("{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(item.LegendText) ? "Default" : item.LegendText, idx); // like this "대분류_특정도로Style1"
                             AXmlTextWriter.WriteAttributeString("id", styleUrl_NameAttribute);
@@ -292,7 +298,7 @@ namespace LANTEREL.KML.Export
                             AXmlTextWriter.WriteString(string.Format("{0}", item.GeometrySymbolDefinition.UseFillColor ? 1 : 0));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteStartElement("outline");
-                            AXmlTextWriter.WriteString(string.Format("{0}", item.GeometrySymbolDefinition.OutlineWidth));
+                            AXmlTextWriter.WriteString(string.Format("{0}", item.GeometrySymbolDefinition.UseOutline ? 1 : 0));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteEndElement();//PolyStyle end
 
@@ -407,12 +413,12 @@ namespace LANTEREL.KML.Export
         {
             switch (maplayer.GeometryType)
             {
-                case Constants.GeometryType.MultiPoint:                    
+                case Constants.GeometryType.Point:                    
                     AXmlTextWriter.WriteStartElement("name");
                     AXmlTextWriter.WriteString(string.Format("{0}", maplayer.LayerName));
                     AXmlTextWriter.WriteEndElement();                        
                     break;
-                case Constants.GeometryType.LineString:                    
+                case Constants.GeometryType.Line:                    
                     AXmlTextWriter.WriteStartElement("name");
                     AXmlTextWriter.WriteString(string.Format("{0}", maplayer.LayerName));
                     AXmlTextWriter.WriteEndElement();                        
@@ -564,8 +570,8 @@ namespace LANTEREL.KML.Export
                                         IFeature pFeature, string nameField, string DescField)
         {
             // Placemark children are written in this order: name, ExtendedData (schema),
-            // ExtendedData (plain), styleUrl, then geometry. Feature types other than point, line
-            // and polygon get no style and no geometry.
+            // ExtendedData (plain), styleUrl, then geometry. A multipoint gets a MultiGeometry of
+            // Points; feature types other than point, line and polygon get no style and no geometry.
             AXmlTextWriter.WriteStartElement("Placemark");// Placemark start
 
             WriteEachFeatureNameAndDescriptionElement(AXmlTextWriter, maplayer, pFeature, nameField, DescField);
@@ -574,7 +580,7 @@ namespace LANTEREL.KML.Export
 
             WriteExtendedDataElement(AXmlTextWriter, maplayer, pFeature);
 
-            int idx = 1;
+            int idx = GetCategoryIndex(maplayer, cat);
                         
             string styleUrl_NameAttribute = "";
 
@@ -583,22 +589,27 @@ namespace LANTEREL.KML.Export
             switch(pFeature.FeatureType)
             {
                 case FeatureType.Point:
+                case FeatureType.MultiPoint:
                     // styleUrl start
                     AXmlTextWriter.WriteStartElement("styleUrl");
-                    // This name is built exactly as the Style id is in WriteStyleElement, with the
-                    // same "Default" fallback and idx.
-                    styleUrl_NameAttribute = string.Format("{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
+                    // A local reference: "#" and the Style id built exactly as in WriteStyleElement,
+                    // with the same "Default" fallback and idx.
+                    styleUrl_NameAttribute = string.Format("#{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
                     AXmlTextWriter.WriteString(styleUrl_NameAttribute);
                     AXmlTextWriter.WriteEndElement();
                     // styleUrl end
 
+                    if (pFeature.FeatureType == FeatureType.MultiPoint)
+                        AXmlTextWriter.WriteStartElement("MultiGeometry");
                     WritePointGeometryElement(AXmlTextWriter, geometry);
+                    if (pFeature.FeatureType == FeatureType.MultiPoint)
+                        AXmlTextWriter.WriteEndElement();
                     break;
 
                 case FeatureType.Line:                    
                     //styleUrl start
                     AXmlTextWriter.WriteStartElement("styleUrl");
-                    styleUrl_NameAttribute = string.Format("{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
+                    styleUrl_NameAttribute = string.Format("#{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
                     AXmlTextWriter.WriteString(styleUrl_NameAttribute);
                     AXmlTextWriter.WriteEndElement();
                     // styleUrl end
@@ -608,7 +619,7 @@ namespace LANTEREL.KML.Export
                 case FeatureType.Polygon:
                     //styleUrl
                     AXmlTextWriter.WriteStartElement("styleUrl");
-                    styleUrl_NameAttribute = string.Format("{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
+                    styleUrl_NameAttribute = string.Format("#{0}_{1}Style{2}", maplayer.LayerName, string.IsNullOrEmpty(cat.LegendText) ? "Default" : cat.LegendText, idx); // like this "대분류_특정도로Style1"
                     AXmlTextWriter.WriteString(styleUrl_NameAttribute);
                     AXmlTextWriter.WriteEndElement();
                     // styleUrl end
@@ -619,6 +630,33 @@ namespace LANTEREL.KML.Export
             // Close Placemark end tag
             AXmlTextWriter.WriteEndElement();// Placemark end
         }        
+
+        /// <summary>
+        /// The 1-based position of the category among the layer's categories; LgndItem.Id is the
+        /// same position from 0, so the styleUrl meets the Style written for that legend item.
+        /// </summary>
+        private int GetCategoryIndex(ZALRATIA.Core.LegendSchema.IUSchema.MapLayer maplayer, IFeatureCategory cat)
+        {
+            System.Collections.IEnumerable categories = null;
+            if (maplayer.Layer is IMapPolygonLayer)
+                categories = ((IMapPolygonLayer)maplayer.Layer).Symbology.Categories;
+            else if (maplayer.Layer is IMapLineLayer)
+                categories = ((IMapLineLayer)maplayer.Layer).Symbology.Categories;
+            else if (maplayer.Layer is IMapPointLayer)
+                categories = ((IMapPointLayer)maplayer.Layer).Symbology.Categories;
+
+            int idx = 1;
+            if (categories != null)
+            {
+                foreach (object category in categories)
+                {
+                    if (category == cat)
+                        return idx;
+                    idx++;
+                }
+            }
+            return 1;
+        }
 
         /// <summary>
         /// Every geometry is clamped to the ground, so any Z value written is ignored by viewers
@@ -633,7 +671,7 @@ namespace LANTEREL.KML.Export
 
         /// <summary>
         /// Writes one Point per part. A multipoint feature with three parts therefore produces
-        /// three sibling Point elements, not a MultiGeometry.
+        /// three Point elements, which WriteFeatureElement wraps in a MultiGeometry.
         /// </summary>
         private void WritePointGeometryElement(System.Xml.XmlTextWriter AXmlTextWriter, IBasicGeometry geometry)
         {            

@@ -27,10 +27,14 @@ namespace LANTEREL.KML.Export
            
         }
 
-        public bool Export(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string KmlFileName)
+        /// <summary>
+        /// nameField names the attribute column whose value becomes each placemark's name
+        /// (compared case-insensitively); empty leaves the names empty. True only when the writer
+        /// wrote the whole document.
+        /// </summary>
+        public bool Export(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string KmlFileName, string nameField = "")
         {
             string sDocumentID = System.IO.Path.GetFileNameWithoutExtension(KmlFileName);
-            string documentName = "";
             string sDocumentDesc = "";
 
             // Relays the writer's progress to this exporter's subscribers only for the duration of
@@ -38,11 +42,10 @@ namespace LANTEREL.KML.Export
             // stack handlers.
             m_pKmlDocumentWriter.OnCurrentProcessStatus += new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
             // If this throws, the handler stays attached and later exports report progress twice.
-            m_pKmlDocumentWriter.WriteDocument(LayerList, KmlFileName, sDocumentID, documentName, sDocumentDesc);
+            bool bSuccess = m_pKmlDocumentWriter.WriteDocument(LayerList, KmlFileName, sDocumentID, nameField, sDocumentDesc);
             m_pKmlDocumentWriter.OnCurrentProcessStatus -= new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
 
-            // Always true; failures surface as exceptions, not as false.
-            return true;
+            return bSuccess;
         }
         void m_pKmlDocumentWriter_OnCurrentProcessStatus(string name, long totalCount, long count)
         {
@@ -52,20 +55,21 @@ namespace LANTEREL.KML.Export
             }
         }
 
-        public bool Export(ZALRATIA.Core.LegendSchema.IUSchema.MapLayer Layer, string KmlFileName)
+        public bool Export(ZALRATIA.Core.LegendSchema.IUSchema.MapLayer Layer, string KmlFileName, string nameField = "")
         {
             List<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> pLayerList = new List<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer>();
             pLayerList.Add(Layer);
 
-            return Export(pLayerList, KmlFileName); 
+            return Export(pLayerList, KmlFileName, nameField); 
         }
 
         /// <summary>
         /// Writes one file per layer named after its feature, so two layers with the same feature
-        /// name leave only the last file.
+        /// name leave only the last file. True only when every file was written.
         /// </summary>
-        public bool MultiExport(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string FolderPath)
+        public bool MultiExport(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string FolderPath, string nameField = "")
         {
+            bool bSuccess = true;
             for (int i = 0; i < LayerList.Count; i++)
             {
                 ZALRATIA.Core.LegendSchema.IUSchema.MapLayer pMapLayer = LayerList[i];
@@ -73,9 +77,9 @@ namespace LANTEREL.KML.Export
 
                 string sKmlFileName = null;
                 sKmlFileName = System.IO.Path.Combine(FolderPath, string.Format("{0}.kml", strFeatureName));
-                Export(pMapLayer, sKmlFileName);
+                bSuccess = Export(pMapLayer, sKmlFileName, nameField) && bSuccess;
             }
-            return true;
+            return bSuccess;
         }
     }
 }
