@@ -393,7 +393,8 @@ namespace LANTEREL.UIComponent
                         {
                             _featureLayer.DataSet.DataTable.Columns.Remove(_fidField);
                         }
-                        _fidField = null;
+                        // Empty rather than null: HiddenFIDColumn looks the column up by this name.
+                        _fidField = string.Empty;
                     }
                 }
                 _featureLayer = value;
@@ -405,6 +406,10 @@ namespace LANTEREL.UIComponent
                 dgViewTable.RowValidated -= dgViewTable_RowValidated;
                 if (_featureLayer != null)
                 {
+                    // The grid is emptied before the new layer is bound, so the previous layer's
+                    // rows, columns and binding never carry over.
+                    dgViewTable.DataSource = null;
+                    dgViewTable.Columns.Clear();
                     _featureLayer.ProgressHandler = null;
 
                     // Layers under 10000 rows have all attributes loaded and are bound directly.

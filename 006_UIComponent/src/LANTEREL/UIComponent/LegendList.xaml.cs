@@ -21,6 +21,7 @@ using System.Xml;
 using System.IO;
 using ZALRATIA.Core.Utility;
 using ZALRATIA.Core.GeoCommon;
+using Constants = ZALRATIA.Core.GeoCommon.Constants;
 
 namespace LANTEREL.UIComponent
 {
@@ -540,7 +541,7 @@ namespace LANTEREL.UIComponent
                     properties.FontName = labelProperty.FontName;
                     // WPF brushes and System.Drawing colors are separate types, so the color is
                     // converted in each direction.
-                    properties.FontColor = new System.Windows.Media.SolidColorBrush(Tools.ConvertDrawing2MediaColor(labelProperty.FontColor));
+                    properties.FontColor = new System.Windows.Media.SolidColorBrush(ZALRATIA.Core.Utility.Tools.ConvertDrawing2MediaColor(labelProperty.FontColor));
                     properties.TextSize = labelProperty.TextSize;
                     properties.IsBold = labelProperty.IsBold;
 
@@ -551,7 +552,7 @@ namespace LANTEREL.UIComponent
                         properties = clgDialog.LabelSymbolProperty;
 
                         labelProperty.FontName = properties.FontName;
-                        labelProperty.FontColor = Tools.ConvertMedia2DrawingColor(properties.FontColor.Color);
+                        labelProperty.FontColor = ZALRATIA.Core.Utility.Tools.ConvertMedia2DrawingColor(properties.FontColor.Color);
                         labelProperty.TextSize = properties.TextSize;
                         labelProperty.IsBold = properties.IsBold;
 
@@ -1104,8 +1105,9 @@ namespace LANTEREL.UIComponent
 
                 // The default order is descending, so the highest LayerDefaultOrder sits at the
                 // top of the legend. A new collection instance is created, which is why
-                // ItemsSource is reassigned below.
+                // ItemsSource is reassigned below and the layer-list subscription is moved to it.
                 this.m_MapLayers = new ObservableCollection<MapLayer>(this.m_MapLayers.OrderByDescending(x => x.LayerDefaultOrder));
+                this.m_MapLayers.CollectionChanged += LegendList_CollectionChanged;
                 m_MapControl.Layers.Clear();
                 // The map receives the reversed legend order, which matches the drag-drop path.
                 m_MapControl.Layers.AddRange(m_MapLayers.Reverse().Select(x => x.Layer));
