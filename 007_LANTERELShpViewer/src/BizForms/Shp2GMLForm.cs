@@ -5,6 +5,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -31,6 +32,7 @@ namespace LANTEREL.ShpViewer.BizForms
 		private string m_sFilePath = "";
 		private int m_CompleteCount = 0;
 		private long m_TotalFeatureCount = 0;
+		private bool m_bFailed = false;
 		#endregion Member Variables
 
 		#region 생성자
@@ -113,12 +115,9 @@ namespace LANTEREL.ShpViewer.BizForms
 				{
 					if (lvTarget.Items.Count > 0)
 					{
-						string pName = tmpItem.Text;
-
-						// The row is found by an exact, case-sensitive match on the layer name
-						// starting at index 0. With duplicate names, only the first match is
-						// removed.
-						ListViewItem deleteItem = lvTarget.FindItemWithText(pName, false, 0, true);
+						// The row is found by its layer (Tag), so a layer whose name merely starts
+						// with or equals this name stays in the list.
+						ListViewItem deleteItem = lvTarget.Items.Cast<ListViewItem>().FirstOrDefault(t => t.Tag == tmpItem.Tag);
 						if (deleteItem != null)
 							lvTarget.Items.Remove(deleteItem);
 					}
@@ -268,6 +267,7 @@ namespace LANTEREL.ShpViewer.BizForms
 				// The timer polls every 20 ms for the worker to finish, then restores the controls
 				// on the UI thread.
 				timerControl.Enabled = true;
+				m_bFailed = false;
 
 				// The export runs on its own STA thread. IsBackground keeps it from holding the
 				// process open after the main window exits.
@@ -313,20 +313,23 @@ namespace LANTEREL.ShpViewer.BizForms
 				tempList = m_pSelectedLayerNameList;
 
 				// The merge box is hidden and unchecked on load, so this normally takes the
-				// MultiExport path into a folder.
+				// MultiExport path into a folder. A false answer (a writer that caught its own
+				// error) counts as a failure.
 				if (this.chkMergeFile.Checked)
 				{
-					pGmlExporter.Export(tempList, m_sFilePath);
+					m_bFailed = !pGmlExporter.Export(tempList, m_sFilePath);
 				}
 				else
 				{
-					pGmlExporter.MultiExport(tempList, m_sFilePath);
+					m_bFailed = !pGmlExporter.MultiExport(tempList, m_sFilePath);
 				}
 
 				pGmlExporter.OnCurrentProcessStatus -= new GmlExporter.ProcessEventHandler(pGmlExporter_OnCurrentProcessStatus);
 			}
 			catch (Exception ex)
 			{
+				// The flag makes the timer report a failure instead of completion.
+				m_bFailed = true;
 				Debug.Print(ex.Message);
 				Debug.Print(ex.StackTrace);
 				log.Error(ex.TargetSite.Name, ex);
@@ -405,7 +408,10 @@ namespace LANTEREL.ShpViewer.BizForms
 				btnConvert.Enabled = true;
 				btnCancel.Enabled = true;
 
-				MessageBox.Show("포맷변환이 완료되었습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				if (m_bFailed)
+					MessageBox.Show("포맷변환 중 오류가 발생했습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				else
+					MessageBox.Show("포맷변환이 완료되었습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			}
 		}
 

@@ -23,6 +23,7 @@ namespace LANTEREL.ShpViewer.BizForms
         private System.Threading.Thread m_pThread = null;
         private string m_sFilePath = "";
         private int m_CompleteCount = 0;
+        private bool m_bFailed = false;
 
         public Shp2NGIForm(IList<MapLayer> layers)
         {
@@ -97,10 +98,9 @@ namespace LANTEREL.ShpViewer.BizForms
                 {
                     if (lvTarget.Items.Count > 0)
                     {
-                        string LayerName = tempItem.Text;
-                        // This is a prefix search on the item text from the first row. It removes
-                        // the first target row whose name starts with this layer name.
-                        ListViewItem item = lvTarget.FindItemWithText(LayerName, false, 0, true);
+                        // The target row holding the same layer (Tag) is removed, so a layer whose
+                        // name merely starts with or equals this name stays in the list.
+                        ListViewItem item = lvTarget.Items.Cast<ListViewItem>().FirstOrDefault(t => t.Tag == tempItem.Tag);
                         if (item != null)
                             lvTarget.Items.Remove(item);
                     }
@@ -244,6 +244,7 @@ namespace LANTEREL.ShpViewer.BizForms
                 pbStatus.Value = 0;
                 pbStatus.Visible = true;
                 timerControl.Enabled = true;
+                m_bFailed = false;
 
                 m_pThread = new System.Threading.Thread(ExecuteDataExport);
                 // The worker is a background thread, so it does not keep the process alive if the
@@ -287,8 +288,9 @@ namespace LANTEREL.ShpViewer.BizForms
             }
             catch (Exception ex)
             {
-                // Exceptions end the worker quietly. The timer still treats the end of the thread
-                // as completion.
+                // An exception ends the worker. The flag makes the timer report a failure
+                // instead of completion.
+                m_bFailed = true;
                 System.Diagnostics.Debug.Print(ex.Message);
                 System.Diagnostics.Debug.Print(ex.StackTrace);
                 log.Error(ex.TargetSite.Name, ex);
@@ -356,8 +358,8 @@ namespace LANTEREL.ShpViewer.BizForms
 
         /// <summary>
         /// This polls every 20 ms. It is the only place that notices the worker has ended, and it
-        /// restores the controls on the UI thread. The completion message is shown even when the
-        /// worker ended by logging an exception.
+        /// restores the controls on the UI thread. A worker that ended by logging an exception
+        /// gets a failure message instead of the completion message.
         /// </summary>
         private void timerControl_Tick(object sender, EventArgs e)
         {
@@ -370,7 +372,10 @@ namespace LANTEREL.ShpViewer.BizForms
                 spCont.Enabled = true;
                 btnConvert.Enabled = true;
                 btnCancel.Enabled = true;
-                MessageBox.Show("포맷변환이 완료되었습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (m_bFailed)
+                    MessageBox.Show("포맷변환 중 오류가 발생했습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                else
+                    MessageBox.Show("포맷변환이 완료되었습니다", this.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
