@@ -24,7 +24,6 @@ using DotSpatial.Symbology;
 
 using ZALRATIA.Core.XBar.Command;
 using ZALRATIA.Core.XBar.CommandBars;
-using ZALRATIA.Core.DxControl.Docking;
 using ZALRATIA.Core.DxControl.ControlExtenders;
 using ZALRATIA.Core.CustomControls;
 using ZALRATIA.Core.LegendSchema;
@@ -276,10 +275,9 @@ namespace LANTEREL.ShpViewer
 					#region 포멧변환
 					case (int)CCCListItem.SHP2NGI:
                     case (int)CCCVietItem.SHP2NGI_VIET:
-						// The map is reset to pan before any conversion dialog opens, so no map
-						// tool stays active behind the modal form.
-						uxMap.FunctionMode = FunctionMode.None;
-						m_axCommandBarsHandler.CommandController.UpdateToolCheckedState ( ( int ) CCCListItem.MAP_PAN );
+						// The pan tool is run before any conversion dialog opens, so the map is left
+						// in pan mode, with no other map tool active behind the modal form.
+						InitializeCurrentTool2SelectTool ( false );
 						if ( m_legendList != null )
 						{
 							Shp2NGIForm shpToNgiForm = new LANTEREL.ShpViewer.BizForms.Shp2NGIForm ( m_legendList.GetMapLayers );
@@ -290,8 +288,7 @@ namespace LANTEREL.ShpViewer
 						break;
 					case (int)CCCListItem.SHP2GML:
                     case (int)CCCVietItem.SHP2GML_VIET:
-						uxMap.FunctionMode = FunctionMode.None;
-						m_axCommandBarsHandler.CommandController.UpdateToolCheckedState ( ( int ) CCCListItem.MAP_PAN );
+						InitializeCurrentTool2SelectTool ( false );
 						if ( m_legendList != null )
 						{
 							Shp2GMLForm shpToGmlForm = new LANTEREL.ShpViewer.BizForms.Shp2GMLForm ( m_legendList.GetMapLayers );
@@ -302,8 +299,7 @@ namespace LANTEREL.ShpViewer
 						break;
 					case (int)CCCListItem.SHP2KML:
                     case (int)CCCVietItem.SHP2KML_VIET:
-						uxMap.FunctionMode = FunctionMode.None;
-						m_axCommandBarsHandler.CommandController.UpdateToolCheckedState ( ( int ) CCCListItem.MAP_PAN );
+						InitializeCurrentTool2SelectTool ( false );
 						if ( m_legendList != null )
 						{
 							Shp2KMLForm shpToKmlForm = new LANTEREL.ShpViewer.BizForms.Shp2KMLForm ( m_legendList.GetMapLayers );
@@ -592,7 +588,7 @@ namespace LANTEREL.ShpViewer
 				{
 					// The table form holds only the pane added in MakeAttributeTable, so
 					// Controls[0] is that pane.
-					Control ctl = m_aTableForm.Controls[0];
+					System.Windows.Forms.Control ctl = m_aTableForm.Controls[0];
 					if ( ctl is AttributeTablePane )
 					{
 						AttributeTablePane atp = ( AttributeTablePane ) ctl;
@@ -629,7 +625,7 @@ namespace LANTEREL.ShpViewer
 				// Pending messages are pumped so the wait cursor shows before the table is filled.
 				Application.DoEvents ();
 				AttributeTablePane aTablePane = null;
-				Control control = null;
+				System.Windows.Forms.Control control = null;
 				if ( m_aTableForm != null && !m_aTableForm.IsDisposed )
 				{
 					m_aTableForm.Text = ( pLayer != null ) ? pLayer.LegendText : "속성 테이블";
@@ -693,6 +689,7 @@ namespace LANTEREL.ShpViewer
 					Object target = aCB.ComboBox.SelectedItem;
 					if ( mapLayers != null )
 					{
+						aCB.ComboBox.SelectedValueChanged -= new EventHandler ( ComboBox_SelectedValueChanged );
 						aCB.ComboBox.SelectedValueChanged += new EventHandler ( ComboBox_SelectedValueChanged );
 						// The DataSource is cleared before DisplayMember and ValueMember are set,
 						// so the combo does not rebind the old list with the new member names.
@@ -1382,8 +1379,8 @@ namespace LANTEREL.ShpViewer
 					xtw.WriteStartElement("LgndItems");
 					xtw.WriteAttributeString("UniqueFieldName", mapLayer.UniqueFieldName);
 					xtw.WriteAttributeString("classificationType", mapLayer.ClassificationType.ToString());
-					// One LgndItem is written per legend class, in legend order. The loader reads
-					// them back in that same order.
+					// One LgndItem is written per legend class, in legend order. The point shape is
+					// written as its SimplePointSymbolType name, which MapTools.MakeLegendItems reads back.
 					foreach ( LgndItem lgndItem in mapLayer.FeatureLgndCategoryLegendItemList )
 					{
 						xtw.WriteStartElement("LgndItem");

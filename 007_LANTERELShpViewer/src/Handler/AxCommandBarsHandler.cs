@@ -8,19 +8,15 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Reflection;
 using System.Windows.Forms;
-using Core.Carto.Esri;
 using LANTEREL.UIComponent.DataStatics;
-using LANTEREL.UIComponent.LegendListManagers;
 using ZALRATIA.Core.LegendSchema.IUSchema;
 using ZALRATIA.Core.XBar.CommandBars;
 using ZALRATIA.Core.XBar.Command;
-using IUExceptionInstance;
 using LANTEREL.UIComponent;
 using LANTEREL.UIComponent.UserCommands;
 using LANTEREL.UIComponent.UserMapFunction;
 using LANTEREL.UIComponent.Tools;
 using LANTEREL.ShpViewer.Properties;
-using LANTEREL.UIComponent.UserFormatCommand;
 
 namespace LANTEREL.ShpViewer.Handler
 {

@@ -3,7 +3,6 @@ using ZALRATIA.Core.XBar.CommandBars;
 using DotSpatial.Controls;
 using LANTEREL.ShpViewer.Control;
 using LANTEREL.UIComponent.UserCommands;    
-using LANTEREL.UIComponent.CustomControl;
 
 namespace LANTEREL.ShpViewer.Menu
 {

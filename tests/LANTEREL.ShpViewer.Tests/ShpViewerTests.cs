@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DotSpatial.Controls;
+using DotSpatial.Data;
+using DotSpatial.Projections;
+using LANTEREL.Configuration;
+using LANTEREL.ShpViewer.Handler;
+using Xunit;
+
+namespace LANTEREL.ShpViewer.Tests
+{
+    /// <summary>
+    /// Part 007: the menu bar, toolbar and status bar as mainForm builds them (its legend is WPF, so the
+    /// form itself cannot load under Mono; the handlers are built here on a plain host the same way).
+    /// </summary>
+    public class ShpViewerTests
+    {
+        sealed class Host : IDisposable
+        {
+            public readonly Form Form = new Form();
+            public readonly Map Map = new Map();
+            public readonly MenuStrip Menu = new MenuStrip();
+            public readonly ToolStrip Bar = new ToolStrip();
+            public readonly StatusStrip Status = new StatusStrip();
+            public readonly AxCommandBarsHandler Bars;
+            public readonly List<int> Raised = new List<int>();
+
+            public Host()
+            {
+                Form.Controls.AddRange(new System.Windows.Forms.Control[] { Map, Bar, Status, Menu });
+                Map.Size = new System.Drawing.Size(200, 200);
+                Bars = new AxCommandBarsHandler(Map, Menu, Bar);
+                new AxMapControlHandler(Map, Status, Bars.CommandController);
+                Bars.CommandController.OnCommandExecuteEvent += Raised.Add;
+            }
+
+            /// <summary>A point layer at Seoul City Hall in Korea 2000 / Unified CS (EPSG:5179), with the map in its projection.</summary>
+            public void AddProjectedLayer()
+            {
+                string shp = TestShapes.Write(TestShapes.NewFolder(), "N3P_F0020000",
+                    new[] { TestShapes.Pt(953897.7, 1952041.6) }, new[] { TestShapes.Row("NUME", 38.5) });
+                // As mainForm.AddUserLayers: open the feature set, let a MapLayerCollection make its layer, projection from the .prj.
+                var featureSet = (IFeatureSet)DataManager.DefaultDataManager.OpenFile(shp, false);
+                Map.Layers.Add(new MapLayerCollection().Add(featureSet));
+                Map.Projection = ProjectionInfo.Open(Path.ChangeExtension(shp, ".prj"));
+            }
+
+            public ToolStripItem Item(string name)
+            {
+                return Bar.Items.Cast<ToolStripItem>()
+                    .Concat(Menu.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()))
+                    .Single(i => i.Name == name);
+            }
+
+            public void Raise(string onMouse, int x, int y)
+            {
+                typeof(Map).GetMethod(onMouse, BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(Map, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            }
+
+            public void Dispose() { Form.Dispose(); }
+        }
+
+        [Fact]
+        public void EveryMenuAndToolbarCommandRaisesTheIdMainFormHandles()
+        {
+            var expected = new Dictionary<string, int>
+            {
+                { "newToolStripMenuItem", (int)CCCListItem.NEW_JOB }, { "newToolStripMenuItem_tool", (int)CCCVietItem.NEW_JOB_VIET },
+                { "openToolStripMenuItem", (int)CCCListItem.SETTINGS_OPEN }, { "openToolStripMenuItem_tool", (int)CCCVietItem.SETTINGS_OPEN_VIET },
+                { "saveToolStripMenuItem", (int)CCCListItem.SETTINGS_SAVE }, { "saveToolStripMenuItem_tool", (int)CCCVietItem.SETTINGS_SAVE_VIET },
+                { "addLayerToolStripMenuItem", (int)CCCListItem.ADD_LAYER }, { "addLayerToolStripMenuItem_tool", (int)CCCVietItem.ADD_LAYER_VIET },
+                { "exitToolStripMenuItem", (int)CCCListItem.EXIT }, { "exitToolStripMenuItem_tool", (int)CCCVietItem.EXIT_VIET },
+                { "legendToolStripMenuItem", (int)CCCListItem.LEGEND_LIST_ON_OFF }, { "legendToolStripMenuItem_tool", (int)CCCVietItem.LEGEND_LIST_ON_OFF_VIET },
+                { "attributeToolStripMenuItem", (int)CCCListItem.ATTRIBUTE }, { "attributeToolStripMenuItem_tool", (int)CCCVietItem.ATTRIBUTE_VIET },
+                { "selectedPropertyToolStripMenuItem", (int)CCCListItem.SET_SELECTED_FEATURE_SYMBOL },
+                { "selectedPropertyToolStripMenuItem_tool", (int)CCCVietItem.SET_SELECTED_FEATURE_SYMBOL_VIET },
+                { "sHPNGIToolStripMenuItem", (int)CCCListItem.SHP2NGI }, { "sHPNGIToolStripMenuItem_tool", (int)CCCVietItem.SHP2NGI_VIET },
+                { "sHPGMLToolStripMenuItem", (int)CCCListItem.SHP2GML }, { "sHPGMLToolStripMenuItem_tool", (int)CCCVietItem.SHP2GML_VIET },
+                { "sHPKMLToolStripMenuItem", (int)CCCListItem.SHP2KML }, { "sHPKMLToolStripMenuItem_tool", (int)CCCVietItem.SHP2KML_VIET },
+                { "helpToolStripMenuItem", (int)CCCListItem.HELP_CONTENTS }, { "appInfoToolStripMenuItem", (int)CCCListItem.HELP_ABOUT },
+                // mainForm runs these ids itself (pan before work; a checked select tool, menu or button, forces pan).
+                { "panToolStripMenuItem", (int)CCCListItem.MAP_PAN },
+                { "selectToolStripMenuItem", (int)CCCListItem.SELECT_FEATURES }, { "selectToolStripMenuItem_tool", (int)CCCListItem.SELECT_FEATURE },
+            };
+            using (var host = new Host())
+            {
+                host.AddProjectedLayer();   // map tools are enabled only with a layer
+                foreach (var kv in expected)
+                {
+                    host.Item(kv.Key).PerformClick();
+                    Assert.Equal(kv.Key + "=" + kv.Value, kv.Key + "=" + host.Raised.LastOrDefault());
+                    Assert.NotNull(host.Bars.FindControl(kv.Value));
+                }
+                // The toolbar's layer picker is the combo mainForm fills and reads under ANENUM.
+                Assert.Same(host.Item("selectListToolStripMenuItem_tool"), host.Bars.FindControl((int)CCCListItem.ANENUM).GetToolStripComboBox());
+            }
+        }
+
+        [Fact]
+        public void PanButtonActivatesPanToolChecksItsMenuTwinAndDragMovesTheView()
+        {
+            using (var host = new Host())
+            {
+                host.AddProjectedLayer();
+                host.Map.ViewExtents = new Extent(0, 0, 200, 200);
+                host.Item("zoominToolStripMenuItem_tool").PerformClick();
+                host.Item("panToolStripMenuItem_tool").PerformClick();
+
+                Assert.Equal(FunctionMode.Pan, host.Map.FunctionMode);
+                Assert.True(((ToolStripMenuItem)host.Item("panToolStripMenuItem")).Checked);
+                Assert.False(((ToolStripButton)host.Item("zoominToolStripMenuItem_tool")).Checked);
+
+                host.Raise("OnMouseDown", 100, 100);
+                host.Raise("OnMouseUp", 130, 80);
+                Extent view = host.Map.ViewExtents;
+                Assert.Equal(-30, view.MinX, 6);
+                Assert.Equal(-20, view.MinY, 6);
+            }
+        }
+
+        [Fact]
+        public void MouseOverProjectedLayerShowsMapAndDmsCoordinatesInStatusBar()
+        {
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
+            try
+            {
+                using (var host = new Host())
+                {
+                    host.AddProjectedLayer();
+                    host.Map.ViewExtents = new Extent(953797.7, 1951941.6, 953997.7, 1952141.6);
+
+                    host.Raise("OnMouseMove", 100, 100);
+
+                    // Seoul City Hall in Korea 2000 / Unified CS (EPSG:5179) is 37.566586 N, 126.977960 E.
+                    Assert.Equal("( 953,897.700, 1,952,041.600 metre ) [ 37°33'59.71\" N, 126°58'40.66\" E ]", host.Status.Items[2].Text);
+                }
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+    }
+}
