@@ -2,17 +2,20 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
+using DotSpatial.Symbology;
 
 namespace DotSpatial.Data
 {
     /// <summary>
     /// Reads a source's attribute rows page by page (virtual-mode grids) and buffers one row's edits.
-    /// The source must be a feature set (its DataTable holds the rows).
+    /// The source is a feature set (the rows of its DataTable) or a layer's selection (the selected rows, in order).
     /// </summary>
     public class AttributeCache
     {
         private const int MaxPages = 4;
         private readonly DataTable _table;
+        private readonly IList<DataRow> _rows;
         private readonly int _rowsPerPage;
         private readonly List<DataPage> _pages = new List<DataPage>();
         private int _editRowIndex = -1;
@@ -34,9 +37,10 @@ namespace DotSpatial.Data
 
         public AttributeCache(IAttributeSource source, int rowsPerPage)
         {
-            var featureSet = source as IFeatureSet;
-            if (featureSet == null) throw new NotSupportedException("AttributeCache reads the rows of a feature set only.");
+            var selection = source as IndexSelection;
+            var featureSet = selection != null ? selection.FeatureSet : (IFeatureSet)source;
             _table = featureSet.DataTable;
+            _rows = selection != null ? selection.Select(i => _table.Rows[i]).ToList() : (IList<DataRow>)_table.Rows.Cast<DataRow>().ToList();
             _rowsPerPage = Math.Max(1, rowsPerPage);
         }
 
@@ -60,8 +64,8 @@ namespace DotSpatial.Data
         /// <summary>Writes the pending values into the source row and drops the cached copies.</summary>
         public void SaveChanges()
         {
-            if (EditRow == null || _editRowIndex < 0 || _editRowIndex >= _table.Rows.Count) return;
-            DataRow row = _table.Rows[_editRowIndex];
+            if (EditRow == null || _editRowIndex < 0 || _editRowIndex >= _rows.Count) return;
+            DataRow row = _rows[_editRowIndex];
             foreach (var kv in EditRow) row[kv.Key] = kv.Value ?? DBNull.Value;
             _pages.RemoveAll(p => p.LowestIndex <= _editRowIndex && _editRowIndex <= p.HighestIndex);
             EditRow = new Dictionary<string, object>();
@@ -84,9 +88,9 @@ namespace DotSpatial.Data
         private DataPage LoadPage(int rowIndex)
         {
             int low = (rowIndex / _rowsPerPage) * _rowsPerPage;
-            int count = Math.Min(_rowsPerPage, _table.Rows.Count - low);
+            int count = Math.Min(_rowsPerPage, _rows.Count - low);
             var rows = new object[count][];
-            for (int i = 0; i < count; i++) rows[i] = _table.Rows[low + i].ItemArray;
+            for (int i = 0; i < count; i++) rows[i] = _rows[low + i].ItemArray;
             var page = new DataPage(low, rows);
             if (_pages.Count >= MaxPages) _pages.RemoveAt(0);
             _pages.Add(page);

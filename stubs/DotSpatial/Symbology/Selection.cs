@@ -42,6 +42,8 @@ namespace DotSpatial.Symbology
 
         public event EventHandler Changed;
 
+        internal IFeatureSet FeatureSet { get { return _featureSet; } }
+
         public int Count { get { return _count; } }
 
         public IEnvelope Envelope
