@@ -172,9 +172,11 @@ namespace LANTEREL.InterConversion
             switch (aoLayer.GeometryType)
             {
                 case DotSpatial.Topology.FeatureType.Point:
-                case DotSpatial.Topology.FeatureType.MultiPoint:
-                    // Point and MultiPoint both map to POINT.
                     ngiLayer.Mask = new string[] { "POINT" };
+                    break;
+                case DotSpatial.Topology.FeatureType.MultiPoint:
+                    // Multi-part points are written as MULTIPOINT records, single ones as POINT.
+                    ngiLayer.Mask = new string[] { "MULTIPOINT", "POINT" };
                     break;
                 case DotSpatial.Topology.FeatureType.Line:
                     ngiLayer.Mask = new string[] { "MULTILINESTRING", "LINESTRING" };
@@ -215,6 +217,8 @@ namespace LANTEREL.InterConversion
                         target.SetValue("POINT", ngiLayer.Mask.Length);
                         ngiLayer.Mask = target;
                     }
+                    if (aoLayer.GeometryType == DotSpatial.Topology.FeatureType.MultiPoint && !ngiLayer.Mask.Contains("MULTIPOINT"))
+                        ngiLayer.Mask = ngiLayer.Mask.Concat(new string[] { "MULTIPOINT" }).ToArray();
                     break;
                 case DotSpatial.Topology.FeatureType.Line:
                     if (!ngiLayer.Mask.Contains("LINESTRING"))

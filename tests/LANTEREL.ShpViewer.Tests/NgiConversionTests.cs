@@ -39,7 +39,7 @@ namespace LANTEREL.ShpViewer.Tests
             var data = new[]
             {
                 Tuple.Create("기준점", "POINT", new NG.Geometry[] { Pt(950000.125, 1950000.5), Pt(950010, 1950020) }),
-                Tuple.Create("다중점", "POINT", new NG.Geometry[] { Factory.CreateMultiPoint(new[] { Pt(1, 2), Pt(3, 4), Pt(5, 6) }) }),
+                Tuple.Create("다중점", "MULTIPOINT,POINT", new NG.Geometry[] { Factory.CreateMultiPoint(new[] { Pt(1, 2), Pt(3, 4), Pt(5, 6) }) }),
                 Tuple.Create("도로", "MULTILINESTRING,LINESTRING", new NG.Geometry[] { Line(0, 0, 10, 0, 10, 10),
                     Factory.CreateMultiLineString(new[] { Line(20, 0, 30, 0), Line(40, 0, 50, 5, 60, 0) }) }),
                 Tuple.Create("건물", "MULTIPOLYGON,POLYGON", new NG.Geometry[] { Poly(Ring(0, 0, 0, 10, 10, 10, 10, 0, 0, 0), Ring(2, 2, 4, 2, 4, 4, 2, 4, 2, 2)),

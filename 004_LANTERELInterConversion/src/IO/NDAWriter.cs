@@ -172,9 +172,9 @@ namespace LANTEREL.InterConversion.IO
                         // reads nothing for them.
                         case LANTEREL.InterConversion.Const.NDAFieldType.DATE:
                             if (line == null)
-                                line = String.Format("{0:yyyyMMdd}", value);
+                                line = String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyyMMdd}", value);
                             else
-                                line = line + ", " + String.Format("{0:yyyyMMdd}", value);
+                                line = line + ", " + String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:yyyyMMdd}", value);
                             break;
                         default:
                             break;

@@ -56,7 +56,7 @@ namespace LANTEREL.KML.Common
                 double z = double.IsNaN(PointCollection[i].Z) ? 0.0 : PointCollection[i].Z;
                 if (i > 0)
                     AXmlTextWriter.WriteString(DelimeterBetweenPts);
-                AXmlTextWriter.WriteString(string.Format("{0}{3}{1}{3}{2}", XY[i * 2], XY[i * 2 + 1], z, DelimeterBetweenXY));
+                AXmlTextWriter.WriteString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}{3}{1}{3}{2}", XY[i * 2], XY[i * 2 + 1], z, DelimeterBetweenXY));
             }
         }
     }
