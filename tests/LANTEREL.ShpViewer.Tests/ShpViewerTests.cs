@@ -31,12 +31,13 @@ namespace LANTEREL.ShpViewer.Tests
             public readonly AxCommandBarsHandler Bars;
             public readonly List<int> Raised = new List<int>();
 
-            public Host()
+            /// <summary>withStatusBar: also the status-bar handler (its timer runs for the rest of the test run).</summary>
+            public Host(bool withStatusBar = false)
             {
                 Form.Controls.AddRange(new System.Windows.Forms.Control[] { Map, Bar, Status, Menu });
                 Map.Size = new System.Drawing.Size(200, 200);
                 Bars = new AxCommandBarsHandler(Map, Menu, Bar);
-                new AxMapControlHandler(Map, Status, Bars.CommandController);
+                if (withStatusBar) new AxMapControlHandler(Map, Status, Bars.CommandController);
                 Bars.CommandController.OnCommandExecuteEvent += Raised.Add;
             }
 
@@ -132,7 +133,7 @@ namespace LANTEREL.ShpViewer.Tests
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             try
             {
-                using (var host = new Host())
+                using (var host = new Host(true))
                 {
                     host.AddProjectedLayer();
                     host.Map.ViewExtents = new Extent(953797.7, 1951941.6, 953997.7, 1952141.6);

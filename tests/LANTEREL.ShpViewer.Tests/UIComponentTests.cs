@@ -312,9 +312,12 @@ namespace LANTEREL.ShpViewer.Tests
                 Mouse(map, "MouseMove", 240, -80);
                 Label length = Find<Label>(Application.OpenForms.Cast<Form>().Single(f => f.Text == "길이측정"));
                 Assert.Equal(string.Format("길이: {0:N3} (지도 단위)", 70.0), length.Text);
+                // A double-click ends the line at its point; moving on no longer changes it.
+                Click(map, 240, -80);
+                Click(map, 240, -80);
                 Mouse(map, "MouseDoubleClick", 240, -80);
                 Mouse(map, "MouseMove", 0, 0);
-                Assert.Equal(string.Format("길이: {0:N3} (지도 단위)", 30.0), length.Text);
+                Assert.Equal(string.Format("길이: {0:N3} (지도 단위)", 70.0), length.Text);
 
                 Run<ControlsAreaMeasureTool>(map);
                 Click(map, 0, 240);
