@@ -62,7 +62,7 @@ namespace LANTEREL.ShpViewer.Help
 			this.lblCompany.AutoSize = true;
 			this.lblCompany.Location = new System.Drawing.Point(64, 64);
 			this.lblCompany.Name = "lblCompany";
-			this.lblCompany.Text = "지도정보센터";
+			this.lblCompany.Text = "LANTEREL";
 			// 
 			// btnOk
 			// 
