@@ -23,6 +23,32 @@ namespace LANTEREL.GML.Export
 
         public delegate void ProcessEventHandler(string name, long totalCount, long count);
         public abstract event ProcessEventHandler OnCurrentProcessStatus;
+
+        /// <summary>
+        /// Writes every column, excluding none, as a "lanterel:"-prefixed element. A null value
+        /// becomes an empty element. Column names must already be valid XML names.
+        /// </summary>
+        protected void WriteAttributeElement(XmlTextWriter AXmlTextWriter, IFeature Feature)
+        {
+            var columns = Feature.DataRow.Table.Columns;
+            for (int i = 0; i < columns.Count; i++)
+            {
+                string value = "";
+                if (!Feature.DataRow.IsNull(i))
+                    value = Feature.DataRow[i].ToString();
+                if (columns[i].ColumnName.Equals("SEC_CON"))
+                {
+                    String strTem = columns[i].DataType.ToString();
+                    String strOrTem = ((DataColumn)(Field)columns[i]).DataType.ToString();
+                    int intTem = ((Field)columns[i]).Length;
+                    Field tem = (Field)columns[i];
+                }
+
+                AXmlTextWriter.WriteStartElement("lanterel:" + columns[i].ColumnName);
+                AXmlTextWriter.WriteString(value);
+                AXmlTextWriter.WriteEndElement();
+            }
+        }
     }
 
     public class GmlDocumentWriter311 : GmlDocumentWriter
@@ -338,32 +364,6 @@ namespace LANTEREL.GML.Export
 
         }
 
-        /// <summary>
-        /// Writes every column, excluding none, as a "lanterel:"-prefixed element. A null value
-        /// becomes an empty element. Column names must already be valid XML names.
-        /// </summary>
-        void WriteAttributeElement(XmlTextWriter AXmlTextWriter, IFeature Feature)
-        {
-            var columns = Feature.DataRow.Table.Columns;
-            for (int i = 0; i < columns.Count; i++)
-            {
-                string value = "";
-                if (!Feature.DataRow.IsNull(i))
-                    value = Feature.DataRow[i].ToString();
-                if (columns[i].ColumnName.Equals("SEC_CON"))
-                {
-                    String strTem = columns[i].DataType.ToString();
-                    String strOrTem = ((DataColumn)(Field)columns[i]).DataType.ToString();
-                    int intTem = ((Field)columns[i]).Length;
-                    Field tem = (Field)columns[i];
-                }
-
-                AXmlTextWriter.WriteStartElement("lanterel:" + columns[i].ColumnName);
-                AXmlTextWriter.WriteString(value);
-                AXmlTextWriter.WriteEndElement();
-            }
-        }
-      
         #region GmlDocumentWriter Member
 
         /// <summary>

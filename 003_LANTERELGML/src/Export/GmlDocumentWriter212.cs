@@ -154,24 +154,6 @@ namespace LANTEREL.GML.Export
             AXmlTextWriter.WriteEndElement();
         }
 
-        /// <summary>
-        /// 모든 컬럼을 "lanterel:" 요소로 쓴다. null 값은 빈 요소가 된다.
-        /// </summary>
-        void WriteAttributeElement(XmlTextWriter AXmlTextWriter, IFeature Feature)
-        {
-            var columns = Feature.DataRow.Table.Columns;
-            for (int i = 0; i < columns.Count; i++)
-            {
-                string value = "";
-                if (!Feature.DataRow.IsNull(i))
-                    value = Feature.DataRow[i].ToString();
-
-                AXmlTextWriter.WriteStartElement("lanterel:" + columns[i].ColumnName);
-                AXmlTextWriter.WriteString(value);
-                AXmlTextWriter.WriteEndElement();
-            }
-        }
-
         #region GmlDocumentWriter Member
 
         /// <summary>
