@@ -156,6 +156,31 @@ namespace LANTEREL.ShpViewer.Tests
         }
 
         [Fact]
+        public void AttributeTable_ShowOnlySelectedThenAll_OnASortedGrid_KeepsTheLayersSelectionAndHidesFid()
+        {
+            Map map; IMapFeatureLayer parcels;
+            using (Form form = NewMapForm(out map, out parcels))
+            {
+                AttributeTablePane pane = OpenTable(form, parcels);
+                DataGridView grid = Find<DataGridView>(pane);
+                var showOnly = (ToolStripButton)Item(pane, "tsShowBtn");
+                grid.Sort(grid.Columns["NAME"], System.ComponentModel.ListSortDirection.Ascending);
+                parcels.ClearSelection();
+                parcels.Select(new[] { 1 });
+
+                showOnly.PerformClick();
+                Assert.Equal(new[] { "beta" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["NAME"].Value));
+                Assert.Equal(new[] { "NAME" }, grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name));
+
+                showOnly.PerformClick();
+                Assert.Equal(new[] { "alpha", "alps", "beta" }, grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["NAME"].Value));
+                Assert.Equal(new[] { "beta" }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["NAME"].Value));
+                Assert.Equal(new[] { "NAME" }, grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Select(c => c.Name));
+                Assert.Equal(new[] { 1 }, Selected(parcels));
+            }
+        }
+
+        [Fact]
         public void AttributeTable_FindSelectsMatchingRows_ZoomsToThemAndClears()
         {
             Map map; IMapFeatureLayer parcels;
@@ -173,6 +198,15 @@ namespace LANTEREL.ShpViewer.Tests
                 Assert.True(view.MinX <= 0 && view.MaxX >= 50 && view.Width < 100, "view fits the selection");
 
                 ((ToolStripButton)Item(pane, "tsClearBtn")).PerformClick();
+                Assert.Empty(Selected(parcels));
+
+                // Two blanks are no search text: the message box (closed here by a timer) and nothing selected.
+                var closer = new Timer { Interval = 200 };
+                closer.Tick += (o, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray()) f.Close(); };
+                closer.Start();
+                Item(pane, "tsInput").Text = "  ";
+                ((ToolStripButton)Item(pane, "tsFind")).PerformClick();
+                closer.Dispose();
                 Assert.Empty(Selected(parcels));
             }
         }

@@ -716,12 +716,15 @@ namespace LANTEREL.UIComponent
                 _ignoreSelectionChanged = true;
 
                 dgViewTable.DataSource = _featureLayer.DataSet.DataTable;
+                HiddenFIDColumn();
 
-                // These are full-table row indices recorded by ShowOnlySelectedRows or SelectAll.
-                // After SelectNone the list is empty, so nothing is reselected.
-                foreach (var row in _selectedRows)
+                // These are full-table row indices recorded by ShowOnlySelectedRows or SelectAll,
+                // so each grid row is found by its FID cell (a sorted grid shows rows in another
+                // order), and every other row, the one the grid selects on rebinding too, is
+                // unselected. After SelectNone the list is empty, so nothing is reselected.
+                foreach (DataGridViewRow row in dgViewTable.Rows)
                 {
-                    dgViewTable.Rows[row].Selected = true;
+                    row.Selected = _selectedRows.Contains((int)row.Cells[_fidField].Value);
                 }
                 _ignoreTableSelectionChanged = false;
                 _ignoreSelectionChanged = false;
@@ -785,6 +788,7 @@ namespace LANTEREL.UIComponent
                     }
                 }
                 dgViewTable.DataSource = filteredData;
+                HiddenFIDColumn();
                 // Every filtered row is selected because every one of them is part of the layer
                 // selection.
                 dgViewTable.SelectAll();
@@ -1063,8 +1067,8 @@ namespace LANTEREL.UIComponent
                 var findStr = tsInput.Text;
 
                 // The hint text counts as no input. The length limit of two or more characters is
-                // checked before trimming.
-                if (!string.IsNullOrEmpty(findStr) && findStr != CONST_INPUT_HIND && findStr.Length > 1)
+                // checked after trimming, as FindString searches the trimmed text.
+                if (!string.IsNullOrEmpty(findStr) && findStr != CONST_INPUT_HIND && findStr.Trim().Length > 1)
                 {
                     FindString(tsInput.Text);
                 }
