@@ -176,29 +176,45 @@ namespace LANTEREL.UIComponent.Controls
         }
 
         /// <summary>
-        /// 레이어 심볼 체계의 분류를 범례 항목이 든 (고친) 복제본으로 바꾼다. 순서는 범례 순서이다.
+        /// 범례 항목이 든 (고친) 분류 복제본으로 새 심볼 체계를 만들어 레이어의 Symbology 에 넣는다(MapTools 와 같은 방식).
+        /// 순서는 범례 순서이다.
         /// </summary>
         private void WriteBackCategories(IList<LgndItem> items)
         {
             ILayer layer = m_MapLayer.Layer;
             if (layer is IMapPolygonLayer)
             {
-                IPolygonScheme scheme = ((IMapPolygonLayer)layer).Symbology;
-                scheme.ClearCategories();
+                IMapPolygonLayer polygonLayer = (IMapPolygonLayer)layer;
+                PolygonScheme scheme = NewScheme<PolygonScheme>(polygonLayer.Symbology);
                 foreach (LgndItem item in items) scheme.AddCategory((IPolygonCategory)item.ObjectCategory);
+                polygonLayer.Symbology = scheme;
             }
             else if (layer is IMapLineLayer)
             {
-                ILineScheme scheme = ((IMapLineLayer)layer).Symbology;
-                scheme.ClearCategories();
+                IMapLineLayer lineLayer = (IMapLineLayer)layer;
+                LineScheme scheme = NewScheme<LineScheme>(lineLayer.Symbology);
                 foreach (LgndItem item in items) scheme.AddCategory((ILineCategory)item.ObjectCategory);
+                lineLayer.Symbology = scheme;
             }
             else if (layer is IMapPointLayer)
             {
-                IPointScheme scheme = ((IMapPointLayer)layer).Symbology;
-                scheme.ClearCategories();
+                IMapPointLayer pointLayer = (IMapPointLayer)layer;
+                PointScheme scheme = NewScheme<PointScheme>(pointLayer.Symbology);
                 foreach (LgndItem item in items) scheme.AddCategory((IPointCategory)item.ObjectCategory);
+                pointLayer.Symbology = scheme;
             }
+        }
+
+        /// <summary>
+        /// 기본 분류를 비운 새 심볼 체계. 분류 방식과 필드는 앞 체계의 것이다.
+        /// </summary>
+        private static T NewScheme<T>(IFeatureScheme previous) where T : IFeatureScheme, new()
+        {
+            T scheme = new T();
+            scheme.ClearCategories();
+            scheme.EditorSettings.ClassificationType = previous.EditorSettings.ClassificationType;
+            scheme.EditorSettings.FieldName = previous.EditorSettings.FieldName;
+            return scheme;
         }
 
         protected override void Dispose(bool disposing)

@@ -2,17 +2,13 @@ using System;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Windows.Input;
-using System.Windows.Media;
-using System.Windows.Shapes;
 
 namespace LANTEREL.UIComponent.DragUI
 {
     /// <summary>
     /// WPF ListView 안에서 항목을 끌어 놓아 순서를 바꾼다. ListView 의 ItemsSource 는 ObservableCollection&lt;T&gt;
     /// 이어야 하고, 놓으면 그 컬렉션 안에서 항목을 옮긴(Move) 뒤 OnDropMapRefresh 로 바뀐 컬렉션을 알린다.
-    /// ShowDragAdorner 가 켜져 있으면 끄는 동안 항목 모양을 DragAdornerOpacity 의 불투명도로 커서를 따라 그린다.
     /// </summary>
     public class ListViewDragDropManager<T> where T : class
     {
@@ -22,12 +18,9 @@ namespace LANTEREL.UIComponent.DragUI
         private ListView m_listView;
         private Point m_startPoint;
         private int m_dragIndex = -1;
-        private DragAdorner m_adorner;
 
         public ListViewDragDropManager(ListView lv)
         {
-            ShowDragAdorner = true;
-            DragAdornerOpacity = 0.7;
             ListView = lv;
         }
 
@@ -82,31 +75,12 @@ namespace LANTEREL.UIComponent.DragUI
 
             int dragIndex = m_dragIndex;
             m_dragIndex = -1;
-            ListViewItem container = (ListViewItem)m_listView.ItemContainerGenerator.ContainerFromIndex(dragIndex);
-            AdornerLayer layer = AdornerLayer.GetAdornerLayer(m_listView);
-            if (ShowDragAdorner && container != null && layer != null)
-            {
-                m_adorner = new DragAdorner(m_listView, container, DragAdornerOpacity);
-                layer.Add(m_adorner);
-            }
-            try
-            {
-                DragDrop.DoDragDrop(m_listView, Items[dragIndex], DragDropEffects.Move);
-            }
-            finally
-            {
-                if (m_adorner != null)
-                {
-                    layer.Remove(m_adorner);
-                    m_adorner = null;
-                }
-            }
+            DragDrop.DoDragDrop(m_listView, Items[dragIndex], DragDropEffects.Move);
         }
 
         private void ListView_DragOver(object sender, DragEventArgs e)
         {
             e.Effects = e.Data.GetDataPresent(typeof(T)) ? DragDropEffects.Move : DragDropEffects.None;
-            if (m_adorner != null) m_adorner.SetPosition(e.GetPosition(m_listView));
         }
 
         private void ListView_Drop(object sender, DragEventArgs e)
@@ -142,61 +116,6 @@ namespace LANTEREL.UIComponent.DragUI
                 if (new Rect(0, 0, container.ActualWidth, container.ActualHeight).Contains(p)) return i;
             }
             return -1;
-        }
-
-        /// <summary>
-        /// 끄는 항목의 모양을 커서 위치에 그리는 장식.
-        /// </summary>
-        private class DragAdorner : Adorner
-        {
-            private readonly Rectangle m_child;
-            private Point m_position;
-
-            public DragAdorner(UIElement adornedElement, FrameworkElement dragged, double opacity)
-                : base(adornedElement)
-            {
-                m_child = new Rectangle
-                {
-                    Width = dragged.ActualWidth,
-                    Height = dragged.ActualHeight,
-                    Fill = new VisualBrush(dragged),
-                    Opacity = opacity,
-                    IsHitTestVisible = false
-                };
-                IsHitTestVisible = false;
-                AddVisualChild(m_child);
-            }
-
-            public void SetPosition(Point position)
-            {
-                m_position = position;
-                AdornerLayer layer = Parent as AdornerLayer;
-                if (layer != null) layer.Update(AdornedElement);
-            }
-
-            protected override int VisualChildrenCount { get { return 1; } }
-
-            protected override Visual GetVisualChild(int index) { return m_child; }
-
-            protected override Size MeasureOverride(Size constraint)
-            {
-                m_child.Measure(constraint);
-                return m_child.DesiredSize;
-            }
-
-            protected override Size ArrangeOverride(Size finalSize)
-            {
-                m_child.Arrange(new Rect(m_child.DesiredSize));
-                return finalSize;
-            }
-
-            public override GeneralTransform GetDesiredTransform(GeneralTransform transform)
-            {
-                GeneralTransformGroup group = new GeneralTransformGroup();
-                group.Children.Add(base.GetDesiredTransform(transform));
-                group.Children.Add(new TranslateTransform(m_position.X, m_position.Y - m_child.Height / 2));
-                return group;
-            }
         }
     }
 }
