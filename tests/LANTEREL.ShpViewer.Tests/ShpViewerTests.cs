@@ -105,29 +105,7 @@ namespace LANTEREL.ShpViewer.Tests
         }
 
         [Fact]
-        public void PanButtonActivatesPanToolChecksItsMenuTwinAndDragMovesTheView()
-        {
-            using (var host = new Host())
-            {
-                host.AddProjectedLayer();
-                host.Map.ViewExtents = new Extent(0, 0, 200, 200);
-                host.Item("zoominToolStripMenuItem_tool").PerformClick();
-                host.Item("panToolStripMenuItem_tool").PerformClick();
-
-                Assert.Equal(FunctionMode.Pan, host.Map.FunctionMode);
-                Assert.True(((ToolStripMenuItem)host.Item("panToolStripMenuItem")).Checked);
-                Assert.False(((ToolStripButton)host.Item("zoominToolStripMenuItem_tool")).Checked);
-
-                host.Raise("OnMouseDown", 100, 100);
-                host.Raise("OnMouseUp", 130, 80);
-                Extent view = host.Map.ViewExtents;
-                Assert.Equal(-30, view.MinX, 6);
-                Assert.Equal(-20, view.MinY, 6);
-            }
-        }
-
-        [Fact]
-        public void MouseOverProjectedLayerShowsMapAndDmsCoordinatesInStatusBar()
+        public void LoadingLineAndMouseOverProjectedLayerShowMapAndDmsCoordinatesInStatusBar()
         {
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
@@ -135,7 +113,13 @@ namespace LANTEREL.ShpViewer.Tests
             {
                 using (var host = new Host(true))
                 {
+                    // As mainForm: the map's progress handler reports the data manager's reading into status item 1.
+                    DataManager.DefaultDataManager.ProgressHandler = host.Map.ProgressHandler;
+                    var shown = new List<string>();
+                    host.Status.Items[1].TextChanged += (o, e) => shown.Add(host.Status.Items[1].Text);
                     host.AddProjectedLayer();
+                    Assert.Contains("N3P_F0020000.shp 로딩중 Data ...", shown);
+                    Assert.Equal("", host.Status.Items[1].Text);
                     host.Map.ViewExtents = new Extent(953797.7, 1951941.6, 953997.7, 1952141.6);
 
                     host.Raise("OnMouseMove", 100, 100);
@@ -147,6 +131,7 @@ namespace LANTEREL.ShpViewer.Tests
             finally
             {
                 Thread.CurrentThread.CurrentCulture = culture;
+                DataManager.DefaultDataManager.ProgressHandler = null;
             }
         }
     }

@@ -1,7 +1,6 @@
 // Stand-in for DotSpatial 1.x (DotSpatial.Controls): only the members LANTEREL ShpViewer calls; drawing is a plain stand-in.
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DotSpatial.Data;
@@ -25,8 +24,6 @@ namespace DotSpatial.Controls
         FunctionMode FunctionMode { get; set; }
         List<IMapFunction> MapFunctions { get; }
         ProjectionInfo Projection { get; set; }
-        System.Windows.Forms.Cursor Cursor { get; set; }
-        Rectangle ClientRectangle { get; }
 
         /// <summary>Union of the layers' extents (widened by 10% with includeBuffer); null without layers.</summary>
         Extent GetMaxExtent(bool includeBuffer);
@@ -39,7 +36,6 @@ namespace DotSpatial.Controls
 
         IFeatureLayer[] GetFeatureLayers();
         void ZoomToMaxExtent();
-        void ResetBuffer();
         void Invalidate();
     }
 
@@ -59,8 +55,6 @@ namespace DotSpatial.Controls
             MapFunctions = new List<IMapFunction>();
             new MapFunctionKeyNavigation(this).Activate();
         }
-
-        public event EventHandler<ExtentArgs> ViewExtentsChanged;
 
         public IMapLayerCollection Layers { get { return _frame.Layers; } }
         public IMapFrame MapFrame { get { return _frame; } }
@@ -142,11 +136,6 @@ namespace DotSpatial.Controls
         public IFeatureLayer[] GetFeatureLayers() { return Layers.OfType<IFeatureLayer>().ToArray(); }
 
         public void ResetBuffer() { Invalidate(); }
-
-        internal void OnViewExtentsChanged(Extent view)
-        {
-            ViewExtentsChanged?.Invoke(this, new ExtentArgs(view));
-        }
 
         protected override void OnSizeChanged(EventArgs e)
         {

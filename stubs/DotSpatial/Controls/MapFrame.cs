@@ -17,7 +17,6 @@ namespace DotSpatial.Controls
         Extent ViewExtents { get; set; }
 
         bool ExtentsInitialized { get; set; }
-        event EventHandler<LayerEventArgs> LayerAdded;
         event EventHandler<LayerEventArgs> LayerRemoved;
 
         /// <summary>Removes the layer from Layers, raising LayerRemoved.</summary>
@@ -46,7 +45,6 @@ namespace DotSpatial.Controls
             _view = Fit(_requested);
         }
 
-        public event EventHandler<LayerEventArgs> LayerAdded { add { _layers.LayerAdded += value; } remove { _layers.LayerAdded -= value; } }
         public event EventHandler<LayerEventArgs> LayerRemoved { add { _layers.LayerRemoved += value; } remove { _layers.LayerRemoved -= value; } }
 
         public IMapLayerCollection Layers { get { return _layers; } }
@@ -94,7 +92,6 @@ namespace DotSpatial.Controls
         internal void Refit()
         {
             _view = Fit(_requested);
-            _map.OnViewExtentsChanged(Copy(_view));
         }
 
         internal PointF ToPixel(Coordinate c)
@@ -114,7 +111,6 @@ namespace DotSpatial.Controls
             _requested = Copy(requested);
             _view = Fit(_requested);
             _map.Invalidate();
-            _map.OnViewExtentsChanged(Copy(_view));
         }
 
         /// <summary>Widens the extent about its centre to the client aspect (a point becomes 1 x 1 unit).</summary>

@@ -20,16 +20,11 @@ namespace DotSpatial.Controls
         void Deactivate();
         bool Enabled { get; }
         YieldStyles YieldStyle { get; set; }
-        IMap Map { get; set; }
     }
 
     /// <summary>Base of the map tools: the Map hands its mouse events to every enabled function.</summary>
     public class MapFunction : IMapFunction
     {
-        public MapFunction()
-        {
-        }
-
         public MapFunction(IMap map)
         {
             Map = map;
@@ -92,11 +87,9 @@ namespace DotSpatial.Controls
     {
         public GeoMouseArgs(MouseEventArgs e, IMap map) : base(e.Button, e.Clicks, e.X, e.Y, e.Delta)
         {
-            Map = map;
             GeographicLocation = map.PixelToProj(e.Location);
         }
 
         public Coordinate GeographicLocation { get; private set; }
-        public IMap Map { get; private set; }
     }
 }

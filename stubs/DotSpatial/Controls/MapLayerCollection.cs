@@ -43,7 +43,6 @@ namespace DotSpatial.Controls
         }
 
         public event EventHandler ItemChanged;
-        public event EventHandler<LayerEventArgs> LayerAdded;
         public event EventHandler<LayerEventArgs> LayerRemoved;
 
         public int Count { get { return _layers.Count; } }
@@ -128,7 +127,6 @@ namespace DotSpatial.Controls
             _layers.Add(layer);
             var fl = layer as MapFeatureLayer;
             if (_frame != null && fl != null) fl.Frame = _frame;
-            LayerAdded?.Invoke(this, new LayerEventArgs(layer));
         }
 
         private void Detach(IMapLayer layer)

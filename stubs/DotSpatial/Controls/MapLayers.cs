@@ -5,7 +5,6 @@ using System.Data;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using DotSpatial.Data;
 using DotSpatial.Projections;
 using DotSpatial.Symbology;
@@ -72,12 +71,10 @@ namespace DotSpatial.Controls
         public string LegendText { get; set; }
         public bool IsVisible { get { return _visible; } set { _visible = value; Invalidate(); } }
         public bool Visible { get { return IsVisible; } set { IsVisible = value; } }
-        public bool SelectionEnabled { get; set; } = true;
         public bool IsSelected { get; set; }
         public LegendType LegendType { get { return LegendType.Layer; } }
         public Extent Extent { get { return DataSet.Extent; } }
         public ProjectionInfo Projection { get { return DataSet.Projection; } set { DataSet.Projection = value; } }
-        public void Reproject(ProjectionInfo targetProjection) { DataSet.Reproject(targetProjection); }
 
         public ISelection Selection { get { return _selection; } }
         public IFeatureSymbolizer SelectionSymbolizer { get; private set; }
@@ -305,36 +302,20 @@ namespace DotSpatial.Controls
         public IPointScheme Symbology { get { return (IPointScheme)Scheme; } set { Scheme = (FeatureScheme)value; } }
     }
 
-    /// <summary>Labels of a feature layer: CreateLabels fills Labels (one text per feature) from the category expressions.</summary>
+    /// <summary>Labels of a feature layer (drawing them is left to the plain stand-in): CreateLabels redraws the layer.</summary>
     public class MapLabelLayer : ILabelLayer
     {
-        private static readonly Regex Field = new Regex(@"\[([^\]]+)\]");
-
         public MapLabelLayer()
         {
             Symbology = new LabelScheme();
-            Labels = new string[0];
         }
 
         public IFeatureLayer FeatureLayer { get; set; }
         public ILabelScheme Symbology { get; set; }
         public LabelSymbolizer Symbolizer { get { return Symbology == null ? null : Symbology.Categories.Select(c => c.Symbolizer).FirstOrDefault(); } }
-        public IList<string> Labels { get; private set; }
 
-        /// <summary>Each feature gets the text of the last category, with [FIELD] replaced by the row's value.</summary>
         public void CreateLabels()
         {
-            DataTable table = FeatureLayer == null ? null : FeatureLayer.DataSet.DataTable;
-            var labels = new string[table == null ? 0 : table.Rows.Count];
-            foreach (ILabelCategory cat in Symbology == null ? new ILabelCategory[0] : Symbology.Categories.ToArray())
-            {
-                for (int i = 0; i < labels.Length; i++)
-                {
-                    DataRow row = table.Rows[i];
-                    labels[i] = Field.Replace(cat.Expression ?? "", m => table.Columns.Contains(m.Groups[1].Value) ? Convert.ToString(row[m.Groups[1].Value]) : m.Value);
-                }
-            }
-            Labels = labels;
             if (FeatureLayer != null) FeatureLayer.Invalidate();
         }
     }

@@ -19,9 +19,8 @@ namespace DotSpatial.Data
             if (!string.Equals(Path.GetExtension(fileName), ".shp", StringComparison.OrdinalIgnoreCase))
                 throw new NotSupportedException("Only shapefiles (.shp) can be opened: " + fileName);
             var handler = ProgressHandler;
-            if (handler != null) handler.Progress(fileName, 0, "Reading " + Path.GetFileName(fileName));
             var shapefile = new Shapefile();
-            shapefile.Open(fileName);
+            shapefile.Open(fileName, handler);
             if (handler != null) handler.Progress(fileName, 100, string.Empty);
             return shapefile;
         }

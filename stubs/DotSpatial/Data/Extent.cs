@@ -36,7 +36,6 @@ namespace DotSpatial.Data
 
         public double Width { get { return MaxX - MinX; } }
         public double Height { get { return MaxY - MinY; } }
-        public Coordinate Center { get { return new Coordinate((MinX + MaxX) / 2, (MinY + MaxY) / 2); } }
 
         /// <summary>True while no bounds are set.</summary>
         public bool IsEmpty()
@@ -64,20 +63,9 @@ namespace DotSpatial.Data
             MaxX = Math.Max(MaxX, other.MaxX);
             MaxY = Math.Max(MaxY, other.MaxY);
         }
-
-        public bool Intersects(Coordinate c)
-        {
-            return c != null && c.X >= MinX && c.X <= MaxX && c.Y >= MinY && c.Y <= MaxY;
-        }
     }
 
     public class ExtentArgs : EventArgs
     {
-        public ExtentArgs(Extent value)
-        {
-            Extent = value;
-        }
-
-        public Extent Extent { get; private set; }
     }
 }

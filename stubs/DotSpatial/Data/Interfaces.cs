@@ -39,8 +39,6 @@ namespace DotSpatial.Data
     public interface IReproject
     {
         ProjectionInfo Projection { get; set; }
-        /// <summary>Transforms the coordinates to <paramref name="targetProjection"/> and adopts it.</summary>
-        void Reproject(ProjectionInfo targetProjection);
     }
 
     public interface IFeature

@@ -22,8 +22,11 @@ namespace DotSpatial.Data
         /// <summary>The DBF fields (the same Field objects as DataTable.Columns, same order).</summary>
         public AttributeTable Attributes { get; private set; }
 
-        /// <summary>Reads the shapes, the attributes and the .prj of <paramref name="fileName"/>.</summary>
-        public void Open(string fileName)
+        /// <summary>
+        /// Reads the shapes, the attributes and the .prj of <paramref name="fileName"/>; before the records are read,
+        /// <paramref name="progressHandler"/> (if any) is told "Reading Shape Data NAME.shp, N rows".
+        /// </summary>
+        public void Open(string fileName, IProgressHandler progressHandler = null)
         {
             Filename = Path.GetFullPath(fileName);
             Name = Path.GetFileNameWithoutExtension(fileName);
@@ -35,6 +38,8 @@ namespace DotSpatial.Data
             using (var reader = NetTopologySuite.IO.Esri.Shapefile.OpenRead(Filename, options))
             {
                 FeatureType = ToFeatureType(reader.ShapeType);
+                if (progressHandler != null)
+                    progressHandler.Progress(Filename, 0, string.Format("Reading Shape Data {0}, {1} rows", Path.GetFileName(Filename), reader.RecordCount));
                 foreach (var f in reader.Fields)
                 {
                     var field = new Field(f.Name, (char)f.FieldType, f.Length, f.NumericScale);
@@ -63,12 +68,6 @@ namespace DotSpatial.Data
                 catch (Exception) { /* an unreadable .prj leaves the layer without projection */ }
             }
             UpdateExtent();
-        }
-
-        /// <summary>Re-reads the attribute table when it has not been read.</summary>
-        public override void FillAttributes()
-        {
-            if (!AttributesPopulated) Open(Filename);
         }
 
         private static object ToCell(object value, Type type)

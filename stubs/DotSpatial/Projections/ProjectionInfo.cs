@@ -10,7 +10,6 @@ namespace DotSpatial.Projections
     public class ProjectionInfo
     {
         private static readonly CoordinateSystemFactory Factory = new CoordinateSystemFactory();
-        private string _esriString;
 
         /// <summary>An empty projection (no coordinate system until one is parsed).</summary>
         public ProjectionInfo() { }
@@ -31,7 +30,7 @@ namespace DotSpatial.Projections
 
         public static ProjectionInfo FromEsriString(string esriString)
         {
-            return new ProjectionInfo((CoordinateSystem)Factory.CreateFromWkt(esriString.Trim())) { _esriString = esriString.Trim() };
+            return new ProjectionInfo((CoordinateSystem)Factory.CreateFromWkt(esriString.Trim()));
         }
 
         public string Name { get { return CoordinateSystem == null ? null : CoordinateSystem.Name; } }
@@ -47,11 +46,6 @@ namespace DotSpatial.Projections
                 if (gcs != null) return new LinearUnit(gcs.AngularUnit.Name);
                 return new LinearUnit("Unknown");
             }
-        }
-
-        public string ToEsriString()
-        {
-            return _esriString ?? (CoordinateSystem == null ? string.Empty : CoordinateSystem.WKT);
         }
 
         /// <summary>A proj4 definition built from the parameters (for display).</summary>

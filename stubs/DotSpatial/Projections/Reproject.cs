@@ -7,9 +7,6 @@ namespace DotSpatial.Projections
     public static class Reproject
     {
         private static readonly CoordinateTransformationFactory Factory = new CoordinateTransformationFactory();
-        private static readonly object CacheLock = new object();
-        private static ProjectionInfo _lastSource, _lastDest;
-        private static MathTransform _lastTransform;
 
         /// <summary>
         /// Transforms points <paramref name="startIndex"/>..+<paramref name="numPoints"/> in place.
@@ -20,18 +17,7 @@ namespace DotSpatial.Projections
         {
             if (source == null || dest == null || source.CoordinateSystem == null || dest.CoordinateSystem == null)
                 throw new ArgumentException("Both projections must be defined.");
-            MathTransform transform;
-            lock (CacheLock)
-            {
-                // Callers often reproject point by point with the same pair; the transform is reused.
-                if (!ReferenceEquals(source, _lastSource) || !ReferenceEquals(dest, _lastDest))
-                {
-                    _lastTransform = Factory.CreateFromCoordinateSystems(source.CoordinateSystem, dest.CoordinateSystem).MathTransform;
-                    _lastSource = source;
-                    _lastDest = dest;
-                }
-                transform = _lastTransform;
-            }
+            MathTransform transform = Factory.CreateFromCoordinateSystems(source.CoordinateSystem, dest.CoordinateSystem).MathTransform;
             for (int i = startIndex; i < startIndex + numPoints; i++)
             {
                 double x = xy[2 * i], y = xy[2 * i + 1];

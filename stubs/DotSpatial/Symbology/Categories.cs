@@ -30,7 +30,6 @@ namespace DotSpatial.Symbology
     public interface IPointCategory : IFeatureCategory
     {
         IPointSymbolizer Symbolizer { get; set; }
-        IPointSymbolizer SelectionSymbolizer { get; set; }
     }
 
     /// <summary>Category with a symbolizer of type TSym; Clone copies the symbolizers too.</summary>

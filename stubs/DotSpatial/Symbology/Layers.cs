@@ -16,7 +16,6 @@ namespace DotSpatial.Symbology
         /// <summary>The same state as IsVisible.</summary>
         bool Visible { get; set; }
 
-        bool SelectionEnabled { get; set; }
         bool IsSelected { get; set; }
         LegendType LegendType { get; }
         Extent Extent { get; }

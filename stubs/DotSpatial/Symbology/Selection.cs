@@ -18,7 +18,6 @@ namespace DotSpatial.Symbology
 
         void SuspendChanges();
         void ResumeChanges();
-        event EventHandler Changed;
     }
 
     public interface IFeatureSelection : ISelection

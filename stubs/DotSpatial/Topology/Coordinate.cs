@@ -8,8 +8,6 @@ namespace DotSpatial.Topology
         public double Y;
         public double Z = double.NaN;
 
-        public Coordinate() { }
-
         public Coordinate(double x, double y)
         {
             X = x;
