@@ -20,9 +20,9 @@ namespace ZALRATIA.Core.XBar
             ReturnMenu = new ToolStripMenuItem();
             Delegate[] _List;
             _List = GetObjectEventList(OrgMenuItem, "EventClick", typeof(ToolStripItem));
-            // The handler list is read at clone time; the clone's click throws if the original had
-            // no Click handler, because _List is null.
-            ReturnMenu.Click += delegate(object x, EventArgs y) { _List[0].DynamicInvoke(x, y); };
+            // The handler list is read at clone time; if the original had no Click handler the
+            // clone's click does nothing.
+            ReturnMenu.Click += delegate(object x, EventArgs y) { if (_List != null) _List[0].DynamicInvoke(x, y); };
             ReturnMenu.Text = OrgMenuItem.Text;
             return ReturnMenu;
         }

@@ -4,6 +4,7 @@ using DotSpatial.Controls;
 using DotSpatial.Data;
 using LANTEREL.UIComponent.UserCommands;
 using Xunit;
+using ZALRATIA.Core.XBar;
 using ZALRATIA.Core.XBar.Command;
 using ZALRATIA.Core.XBar.CommandBars;
 using ZALRATIA.Core.XBar.Control;
@@ -79,6 +80,12 @@ namespace LANTEREL.ShpViewer.Tests
 
                 exit.PerformClick();
                 Assert.Equal(new[] { 5, 60000, 9 }, raised);
+
+                // An id that is not registered runs nothing and gives no command; a clone of an item
+                // with no Click handler does nothing when clicked.
+                Assert.Null(cc.ExecuteCommand(99));
+                Assert.Null(new CommandBars(map).ExecuteCommand(99));
+                new ToolStripMenuItem("no handler").Clone().PerformClick();
 
                 // Each repaint of the map refreshes enabled states: full extent is greyed while the map is empty.
                 form.Show();

@@ -116,8 +116,8 @@ namespace ZALRATIA.Core.XBar.Command
         public ICommand ExecuteCommand(int id)
         {
             CommandBarControl cmdControl = GetCommandControl(id);
-            // An unknown id gives a null control, so this line throws NullReferenceException.
-            ICommand cmd = cmdControl.GetCommand;
+            // An unknown id gives no control and so no command: null is returned.
+            ICommand cmd = cmdControl != null ? cmdControl.GetCommand : null;
             if (cmd != null)
             {
                 if (cmd.Enabled)
@@ -273,9 +273,9 @@ namespace ZALRATIA.Core.XBar.Command
             {
                 if (barControl.GetToolStripItem() != null)
                 {
-                    // Image.FromFile throws for a missing or unreadable file and keeps the file
-                    // open while the image is in use.
-                    barControl.GetToolStripItem().Image = Image.FromFile(path);
+                    // Image.FromFile throws for a missing or unreadable file; the item gets a copy,
+                    // so the file is closed at once.
+                    using (Image image = Image.FromFile(path)) barControl.GetToolStripItem().Image = new Bitmap(image);
                 }
             }
         }
@@ -291,7 +291,7 @@ namespace ZALRATIA.Core.XBar.Command
             {
                 if (barControl.GetToolStripItem() != null)
                 {
-                    barControl.GetToolStripItem().Image = Image.FromFile(path);
+                    using (Image image = Image.FromFile(path)) barControl.GetToolStripItem().Image = new Bitmap(image);
                 }
             }
         }

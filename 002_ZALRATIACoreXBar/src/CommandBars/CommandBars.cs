@@ -85,8 +85,8 @@ namespace ZALRATIA.Core.XBar.CommandBars
         public Command.ICommand ExecuteCommand(int id)
         {
             CommandBarControl cmdControl = GetCommandControl(id);
-            // An unknown id throws here because the control is null.
-            ICommand cmd = cmdControl.GetCommand;
+            // An unknown id gives no control and so no command: null is returned.
+            ICommand cmd = cmdControl != null ? cmdControl.GetCommand : null;
             if (cmd != null)
             {
                 if (cmd.Enabled)
