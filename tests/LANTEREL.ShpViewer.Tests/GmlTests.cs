@@ -1,5 +1,8 @@
+using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Xml;
 using DotSpatial.Controls;
 using DotSpatial.Data;
@@ -13,9 +16,16 @@ namespace LANTEREL.ShpViewer.Tests
     /// <summary>
     /// SHP → GML (J16) from GmlExporterFactory on: point, multipoint, line (one two-part) and polygon-with-hole
     /// layers with Korean text, in GML 2.1.2 (the version the form uses) and 3.1.1, each with its .xsd.
+    /// Runs under a culture with a decimal comma: coordinates are written with a point all the same.
     /// </summary>
-    public class GmlTests
+    public class GmlTests : IDisposable
     {
+        readonly CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+
+        public GmlTests() { Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE"); }
+
+        public void Dispose() { Thread.CurrentThread.CurrentCulture = culture; }
+
         static readonly XmlNamespaceManager Ns = CreateNs();
 
         static XmlNamespaceManager CreateNs()
@@ -131,7 +141,8 @@ namespace LANTEREL.ShpViewer.Tests
         {
             string dir = TestShapes.NewFolder();
             string file = Path.Combine(dir, "all.gml");
-            Assert.True(GmlExporterFactory.CreateExporter(GmlVersion.GML311).Export(Layers(dir), file));
+            var layers = Layers(dir);
+            Assert.True(GmlExporterFactory.CreateExporter(GmlVersion.GML311).Export(layers, file));
 
             XmlDocument xsd;
             var gml = LoadChecked(file, GmlCommon.SCHEMALOCATION_GML311, out xsd);
@@ -152,6 +163,9 @@ namespace LANTEREL.ShpViewer.Tests
             Assert.Contains("953100 1952100", Text(patch, "gml:exterior/gml:LinearRing/gml:posList"));
             Assert.Contains("953060 1952060", Text(patch, "gml:interior/gml:LinearRing/gml:posList"));
             Assert.Equal("시청사", Text(building, "l:NAME"));
+
+            Assert.True(GmlExporterFactory.CreateExporter(GmlVersion.GML311).Export(layers[0], Path.Combine(dir, "poi.gml")));
+            Assert.Equal("953897.7 1952041.6", Text(LoadChecked(Path.Combine(dir, "poi.gml"), GmlCommon.SCHEMALOCATION_GML311, out xsd), "/*/gml:boundedBy/gml:Envelope/gml:lowerCorner"));
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using DotSpatial.Topology;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
@@ -136,9 +137,8 @@ namespace LANTEREL.GML.Common
         }
         /// <summary>
         /// Writes "x&lt;XY&gt;y" pairs joined by the point delimiter as a single text node, for
-        /// example "1 2 3 4" with both delimiters " ". Numbers use current-culture ToString, so a
-        /// comma decimal separator would break the output. Errors are only printed, which can leave
-        /// partial text already written.
+        /// example "1 2 3 4" with both delimiters " ". Numbers are written with a point as the
+        /// decimal separator. Errors are only printed, which can leave partial text already written.
         /// </summary>
         public static void ConcatenateCoordsWithDelimeter(XmlTextWriter AXmlTextWriter, IList<Coordinate> PointCollection, string DelimeterBetweenXY, string DelimeterBetweenPts)
         {
@@ -150,7 +150,7 @@ namespace LANTEREL.GML.Common
                 for (int i = 0; i < PointCollection.Count; i++)
                 {
                     pPoint = new Point(PointCollection[i]);
-                    aPointDataStrs.Add(String.Format("{0}{1}{2}", pPoint.X, DelimeterBetweenXY, pPoint.Y));
+                    aPointDataStrs.Add(String.Format(CultureInfo.InvariantCulture, "{0}{1}{2}", pPoint.X, DelimeterBetweenXY, pPoint.Y));
                 }
                 for (int i = 0; i < aPointDataStrs.Count; i++)
                 {
@@ -205,9 +205,9 @@ namespace LANTEREL.GML.Common
         }
 
         /// <summary>
-        /// Reads the schemaLocation attribute from the root element and takes the text after its
-        /// first space, the "namespace location" pair. It is resolved against the GML file's
-        /// folder. Returns null if there is no such attribute or no space in it.
+        /// Reads the schemaLocation attribute from the root element and takes the location of its
+        /// first "namespace location" pair. It is resolved against the GML file's folder. Returns
+        /// null if there is no such attribute or no space in it.
         /// </summary>
         public static string GetXsdFileName(string GmlFullFileName)
         {
@@ -217,32 +217,32 @@ namespace LANTEREL.GML.Common
             string XsdRelativeFileName = null;
 
             SplitFileName(GmlFullFileName, out FolderPath, out FileName);
-            var sr = new StreamReader(GmlFullFileName);
-            var reader = XmlReader.Create(sr);
             string SchameLocation = null;
-            if (reader.Read())
+            using (var sr = new StreamReader(GmlFullFileName))
+            using (var reader = XmlReader.Create(sr))
             {
-                reader.MoveToContent();
-                while (reader.MoveToNextAttribute())
+                if (reader.Read())
                 {
-                    if (reader.LocalName == "schemaLocation")
+                    reader.MoveToContent();
+                    while (reader.MoveToNextAttribute())
                     {
-                        SchameLocation = reader.Value;
+                        if (reader.LocalName == "schemaLocation")
+                        {
+                            SchameLocation = reader.Value;
+                        }
                     }
-                }
 
+                }
             }
 
             if (SchameLocation != null)
             {
                 if (SchameLocation.IndexOf(" ") != -1)
                 {
-                    XsdRelativeFileName = SchameLocation.Substring(SchameLocation.IndexOf(" ") + 1);
+                    XsdRelativeFileName = SchameLocation.Substring(SchameLocation.IndexOf(" ") + 1).Split(' ')[0];
                     XsdFileName = FolderPath + "\\" + XsdRelativeFileName;
                 }
             }
-            reader.Close();
-            sr.Close();
             return XsdFileName;
         }
 

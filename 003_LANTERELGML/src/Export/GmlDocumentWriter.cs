@@ -7,6 +7,7 @@ using LANTEREL.GML.Common;
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 using System.Xml;
@@ -68,18 +69,18 @@ namespace LANTEREL.GML.Export
         }
 
         /// <summary>
-        /// Writes the corners as "x y" in current-culture number format, minimum first and maximum
-        /// second.
+        /// Writes the corners as "x y" with a point as the decimal separator, minimum first and
+        /// maximum second.
         /// </summary>
         void WriteBoundElement(XmlTextWriter AXmlTextWriter, IEnvelope Envelope)
         {
             AXmlTextWriter.WriteStartElement("gml:boundedBy");
             AXmlTextWriter.WriteStartElement("gml:Envelope");
             AXmlTextWriter.WriteStartElement("gml:lowerCorner");
-            AXmlTextWriter.WriteString(Envelope.Minimum.X.ToString() + " " + Envelope.Minimum.Y.ToString());
+            AXmlTextWriter.WriteString(Envelope.Minimum.X.ToString(CultureInfo.InvariantCulture) + " " + Envelope.Minimum.Y.ToString(CultureInfo.InvariantCulture));
             AXmlTextWriter.WriteEndElement();
             AXmlTextWriter.WriteStartElement("gml:upperCorner");
-            AXmlTextWriter.WriteString(Envelope.Maximum.X.ToString() + " " + Envelope.Maximum.Y.ToString());
+            AXmlTextWriter.WriteString(Envelope.Maximum.X.ToString(CultureInfo.InvariantCulture) + " " + Envelope.Maximum.Y.ToString(CultureInfo.InvariantCulture));
             AXmlTextWriter.WriteEndElement();
             AXmlTextWriter.WriteEndElement();
             AXmlTextWriter.WriteEndElement();
@@ -188,7 +189,7 @@ namespace LANTEREL.GML.Export
 
                 AXmlTextWriter.WriteAttributeString("srsDimension", "2");
                 AXmlTextWriter.WriteStartElement("gml:pos");
-                AXmlTextWriter.WriteString(pace.X.ToString() + " " + pace.Y.ToString());
+                AXmlTextWriter.WriteString(pace.X.ToString(CultureInfo.InvariantCulture) + " " + pace.Y.ToString(CultureInfo.InvariantCulture));
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();

@@ -39,20 +39,24 @@ namespace LANTEREL.GML.Export
         {
             string xsdFileName = System.IO.Path.GetFileNameWithoutExtension(GmlFileName) + ".xsd";
 
-            // The relay handlers are attached for this call and detached at the end. If
-            // WriteDocument throws, the detach lines never run and the handlers stay attached, so
-            // later calls would report every event twice.
+            // The relay handlers are attached for this call and detached at the end, also when a
+            // writer throws.
             m_pGmlDocumentWriter.OnCurrentProcessStatus += new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
 
             m_pGmlSchemaWriter.OnCurrentProcessStatus += new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
 
-            bool bSchema = m_pGmlSchemaWriter.WriteSchema(LayerList, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(GmlFileName), xsdFileName));
-            bool bDocument = m_pGmlDocumentWriter.WriteDocument(LayerList, GmlFileName, xsdFileName);
+            try
+            {
+                bool bSchema = m_pGmlSchemaWriter.WriteSchema(LayerList, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(GmlFileName), xsdFileName));
+                bool bDocument = m_pGmlDocumentWriter.WriteDocument(LayerList, GmlFileName, xsdFileName);
+                return bSchema && bDocument;
+            }
+            finally
+            {
+                m_pGmlDocumentWriter.OnCurrentProcessStatus -= new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
 
-            m_pGmlDocumentWriter.OnCurrentProcessStatus -= new GmlDocumentWriter.ProcessEventHandler(m_pGmlDocumentWriter_OnCurrentProcessStatus);
-
-            m_pGmlSchemaWriter.OnCurrentProcessStatus -= new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
-            return bSchema && bDocument;
+                m_pGmlSchemaWriter.OnCurrentProcessStatus -= new GmlSchemaWriter.ProcessEventHandler(m_pGmlSchemaWriter_OnCurrentProcessStatus);
+            }
         }
 
 
