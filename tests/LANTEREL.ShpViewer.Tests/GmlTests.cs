@@ -134,6 +134,12 @@ namespace LANTEREL.ShpViewer.Tests
             XmlNode polygon = building.SelectSingleNode("//l:건물/gml:polygonProperty/gml:Polygon", Ns);
             Assert.Contains("953100,1952100", Text(polygon, "gml:outerBoundaryIs/gml:LinearRing/gml:coordinates"));
             Assert.Contains("953060,1952060", Text(polygon, "gml:innerBoundaryIs/gml:LinearRing/gml:coordinates"));
+
+            // The same layer name from another folder (another map sheet) gets a file of its own.
+            string sameNames = Directory.CreateDirectory(Path.Combine(dir, "same")).FullName;
+            Assert.True(exporter.MultiExport(new[] { layers[0], Layers(TestShapes.NewFolder())[0] }, sameNames));
+            Assert.Equal(2, LoadChecked(Path.Combine(sameNames, "poi_2.gml"), GmlCommon.SCHEMALOCATION_GML212, out xsd).SelectNodes("//l:poi", Ns).Count);
+            Assert.True(File.Exists(Path.Combine(sameNames, "poi.gml")));
         }
 
         [Fact]

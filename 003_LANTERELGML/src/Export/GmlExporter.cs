@@ -85,18 +85,21 @@ namespace LANTEREL.GML.Export
     
 
         /// <summary>
-        /// Writes one file per layer, named after the layer's data set, inside FolderPath. Two
-        /// layers whose data sets share a name write to the same path, and the later one overwrites
-        /// the earlier. True only when every layer was written.
+        /// Writes one file per layer, named after the layer's data set, inside FolderPath. A name
+        /// already written in this call gets "_2", "_3", ... so no layer's file overwrites
+        /// another's. True only when every layer was written.
         /// </summary>
         public bool MultiExport(IList<IMapLayer> LayerList, string FolderPath)
         {
             bool bSuccess = true;
+            HashSet<string> usedFileNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             for (int i = 0 ; i < LayerList.Count ; i++)
             {
                 var Layer = LayerList[i];
                 var FeatureName = GmlCommon.GetFeatureName(Layer);
                 var GmlFileName = System.IO.Path.Combine(FolderPath, String.Format("{0}.gml", FeatureName));
+                for (int n = 2; !usedFileNames.Add(GmlFileName); n++)
+                    GmlFileName = System.IO.Path.Combine(FolderPath, String.Format("{0}_{1}.gml", FeatureName, n));
                 bSuccess = Export(Layer, GmlFileName) && bSuccess;
             }
             return bSuccess;
