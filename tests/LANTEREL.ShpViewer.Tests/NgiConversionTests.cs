@@ -1,7 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Threading;
 using DotSpatial.Controls;
 using DotSpatial.Data;
 using LANTEREL.InterConversion;
@@ -121,6 +124,61 @@ namespace LANTEREL.ShpViewer.Tests
 
             Assert.Throws<IOException>(() => new NGIWriter().WriteLayers(layers, outDir, false));
             Assert.False(File.Exists(Path.Combine(dir, "밖.ngi")));
+        }
+
+        [Fact]
+        public void ReadersAndWriters_KeepPeriodDecimals_UnderADecimalCommaLocale()
+        {
+            string dir = NewFolder(), outDir = Directory.CreateDirectory(Path.Combine(dir, "out")).FullName;
+            File.WriteAllLines(Path.Combine(dir, "a.ngi"), new[] { "<LAYER_START>", "$LAYER_ID", "1", "$END", "$LAYER_NAME", "\"a\"", "$END", "<HEADER>", "$GEOMETRIC_METADATA",
+                "MASK(POINT)", "DIM(2)", "BOUND(950000.125, 1950000.5, 950010, 1950020)", "$END", "<END>", "<DATA>", "$RECORD 1", "POINT", "950000.125 1950000.500", "<END>", "<LAYER_END>" }, Encoding.Default);
+            var table = new NDATable { Id = 1, Name = "a" };
+            table.Fields.Add(new NDAField("AREA", "NUMERIC", 10, 3, false));
+            table.Records.Add(new NDARecord(1, table.Fields));
+            table.Records[0].Values.Add(12.5);
+            var tables = new NDATables();
+            tables.Tables.Add("a", table);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                NGILayers layers = new NGIReader().Read(Path.Combine(dir, "a.ngi"));
+                NGILayer read = layers.Layers["a"];
+                Assert.Equal(new[] { 950000.125, 1950000.5, 950010, 1950020 }, new[] { read.Bound.MinX, read.Bound.MinY, read.Bound.MaxX, read.Bound.MaxY });
+                Assert.Equal(new[] { 950000.125, 1950000.5 }, new[] { read.Records[0].Vertices[0].X, read.Records[0].Vertices[0].Y });
+
+                new NGIWriter().WriteLayers(layers, outDir, false);
+                new NDAWriter().WriteTables(tables, outDir, false);
+                string[] ngi = File.ReadAllLines(Path.Combine(outDir, "a.ngi"), Encoding.Default);
+                Assert.Contains("BOUND(950000.125, 1950000.5, 950010, 1950020)", ngi);
+                Assert.Contains("950000.125 1950000.500", ngi);
+                Assert.Contains("12.5", File.ReadAllLines(Path.Combine(outDir, "a.nda"), Encoding.Default));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void NdaReadsSpacedFieldDefinitions_AndWriterReportsARecordItCannotWrite()
+        {
+            string dir = NewFolder();
+            File.WriteAllLines(Path.Combine(dir, "a.nda"), new[] { "<LAYER_START>", "$LAYER_ID", "1", "$END", "$LAYER_NAME", "\"a\"", "$END", "<HEADER>", "$VERSION", "2", "$END",
+                "$ASPATIAL_FIELD_DEF", "ATTRIB(\"NAME\", STRING, 10, 0, TRUE)", "ATTRIB(\"CNT\", NUMERIC, 5, 0, FALSE)", "$END", "<END>", "<DATA>", "$RECORD 1", "\"x\", 3", "<END>", "<LAYER_END>" }, Encoding.Default);
+            NDATable table = new NDAReader().Read(Path.Combine(dir, "a.nda")).Tables["a"];
+            Assert.Equal(new[] { true, false }, table.Fields.Select(f => f.IsUnique));
+
+            // A null number is written as an empty value, so the values line stays whole.
+            table.Records[0].Values[1] = null;
+            var tables = new NDATables();
+            tables.Tables.Add("a", table);
+            new NDAWriter().WriteTables(tables, Path.Combine(dir, "b.nda"), true);
+            Assert.Equal(new object[] { "x", "" }, new NDAReader().Read(Path.Combine(dir, "b.nda")).Tables["a"].Records[0].Values);
+
+            // A record with fewer values than fields fails the export instead of leaving a truncated file.
+            table.Records.Add(new NDARecord(2, table.Fields));
+            Assert.Throws<ArgumentOutOfRangeException>(() => new NDAWriter().WriteTables(tables, Path.Combine(dir, "c.nda"), true));
         }
     }
 }

@@ -19,8 +19,8 @@ namespace LANTEREL.InterConversion.IO
         /// <returns></returns>
         public NDATables Read(string filename)
         {
-            // Returns null if the file cannot be opened; after a parse error it returns whatever
-            // tables were completed before the error.
+            // Returns null if the file cannot be opened or any line fails to parse, so a partly
+            // read file is never returned as complete tables.
             NDATables ndaTables = null;
             try
             {
@@ -100,10 +100,10 @@ namespace LANTEREL.InterConversion.IO
                                                 ndaField.Dec = int.Parse(p);
                                                 break;
                                             case 4:
-                                                // Only the exact text "TRUE" sets IsUnique; any
-                                                // other text, or a missing fifth part, leaves it
-                                                // false.
-                                                if (p.Equals("TRUE"))
+                                                // Only the text "TRUE", spaces around it aside,
+                                                // sets IsUnique; any other text, or a missing fifth
+                                                // part, leaves it false.
+                                                if (p.Trim().Equals("TRUE"))
                                                 {
                                                     ndaField.IsUnique = true;
                                                 }
@@ -198,6 +198,7 @@ namespace LANTEREL.InterConversion.IO
             catch (Exception ex)
             {
                 Debug.Print(ex.Message);
+                ndaTables = null;
             }
             return ndaTables;
         }

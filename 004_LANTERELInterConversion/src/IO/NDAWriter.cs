@@ -50,12 +50,11 @@ namespace LANTEREL.InterConversion.IO
                 string savePath = Path.Combine(ngiDirPath, ngiName) + ".nda";
                 // Encoding.Default is the system ANSI code page, so the file bytes depend on the
                 // machine's locale.
-                sw = new StreamWriter(savePath, false, Encoding.Default);
-                foreach (NDATable ndaTable in ndaTables.Tables.Values)
-                {
-                    WriteTable(sw, ndaTable);
-                }
-                sw.Close();
+                using (sw = new StreamWriter(savePath, false, Encoding.Default))
+                    foreach (NDATable ndaTable in ndaTables.Tables.Values)
+                    {
+                        WriteTable(sw, ndaTable);
+                    }
             }
             else
             {
@@ -63,9 +62,8 @@ namespace LANTEREL.InterConversion.IO
                 {
                     string savePath = Path.Combine(ngiSavePath, ndaTable.Name) + ".nda";
                     // An existing file with the same name is overwritten.
-                    sw = new StreamWriter(savePath, false, Encoding.Default);
-                    WriteTable(sw, ndaTable);
-                    sw.Close();
+                    using (sw = new StreamWriter(savePath, false, Encoding.Default))
+                        WriteTable(sw, ndaTable);
                 }
             }
         }
@@ -77,8 +75,8 @@ namespace LANTEREL.InterConversion.IO
         /// <param name="ndaTable"></param>
         public void WriteTable(StreamWriter streamWriter, NDATable ndaTable)
         {
-            // Exceptions are only printed to debug output, so a failed write leaves a partial
-            // table and the caller is not told.
+            // Exceptions are printed to debug output and thrown on, so the caller learns that the
+            // table was left partly written.
             try
             {
 
@@ -99,8 +97,8 @@ namespace LANTEREL.InterConversion.IO
                 for (int i = 0; i < ndaTable.Fields.Count; i++)
                 {
                     NDAField ndaField = ndaTable.Fields[i];
-                    // The fifth ATTRIB argument is TRUE or FALSE, and the reader compares it
-                    // exactly against "TRUE". Example line: ATTRIB("NAME",STRING,10,0,TRUE).
+                    // The fifth ATTRIB argument is TRUE or FALSE, and the reader compares it,
+                    // trimmed, against "TRUE". Example line: ATTRIB("NAME",STRING,10,0,TRUE).
                     if (ndaField.IsUnique == true)
                     {
                         streamWriter.WriteLine(LANTEREL.InterConversion.Const.NGIKeywords.ATTRIB + "(\"" + ndaField.Name + "\"," + ndaField.Type + "," + ndaField.Size + "," + ndaField.Dec + ",TRUE)");
@@ -129,10 +127,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioEx)
             {
                 Debug.Print(ioEx.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 Debug.Print(ex.Message);
+                throw;
             }
         }
 
@@ -157,15 +157,15 @@ namespace LANTEREL.InterConversion.IO
                             // String values are wrapped in double quotes; any quote inside the
                             // value is written unescaped.
                             if (line == null)
-                                line = "\"" + (string)value + "\"";
+                                line = "\"" + Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + "\"";
                             else
-                                line = line + ", \"" + (string)value + "\"";
+                                line = line + ", \"" + Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture) + "\"";
                             break;
                         case LANTEREL.InterConversion.Const.NDAFieldType.NUMERIC:
                             if (line == null)
-                                line = value.ToString();
+                                line = Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
                             else
-                                line = line + ", " + value.ToString();
+                                line = line + ", " + Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
                             break;
                         // DATE values are written unquoted as yyyyMMdd (empty when null), which
                         // NDAReader reads like a number. Unknown types add nothing, as NDAReader
@@ -186,10 +186,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioEx)
             {
                 Debug.Print(ioEx.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 Debug.Print(ex.Message);
+                throw;
             }
         }
         #endregion

@@ -15,8 +15,8 @@ namespace LANTEREL.InterConversion.IO
     {
         #region Methods
         /// <summary>
-        /// Returns null if the file cannot be opened; after any later exception it returns the
-        /// layers finished up to that point, and a layer without LAYER_END is dropped.
+        /// Returns null if the file cannot be opened or any line fails to parse, so a partly read
+        /// file is never returned as a complete layer set; a layer without LAYER_END is dropped.
         /// </summary>
         public NGILayers Read(string filename)
         {
@@ -100,13 +100,10 @@ namespace LANTEREL.InterConversion.IO
                                 // skipped, and Bound keeps its previous values.
                                 if (strBoundTemp.Length == 4)
                                 {
-                                    // Double.Parse follows the current culture, so in a locale
-                                    // that uses a decimal comma the values read from the file do
-                                    // not parse as intended.
-                                    ngiLayer.Bound.MinX = Double.Parse(strBoundTemp[0]);
-                                    ngiLayer.Bound.MinY = Double.Parse(strBoundTemp[1]);
-                                    ngiLayer.Bound.MaxX = Double.Parse(strBoundTemp[2]);
-                                    ngiLayer.Bound.MaxY = Double.Parse(strBoundTemp[3]);
+                                    ngiLayer.Bound.MinX = Double.Parse(strBoundTemp[0], System.Globalization.CultureInfo.InvariantCulture);
+                                    ngiLayer.Bound.MinY = Double.Parse(strBoundTemp[1], System.Globalization.CultureInfo.InvariantCulture);
+                                    ngiLayer.Bound.MaxX = Double.Parse(strBoundTemp[2], System.Globalization.CultureInfo.InvariantCulture);
+                                    ngiLayer.Bound.MaxY = Double.Parse(strBoundTemp[3], System.Globalization.CultureInfo.InvariantCulture);
                                 }
                                 break;
                             case "$END":
@@ -474,6 +471,7 @@ namespace LANTEREL.InterConversion.IO
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                ngiLayers = null;
             }
 
             return ngiLayers;
@@ -489,7 +487,7 @@ namespace LANTEREL.InterConversion.IO
             String[] strXY = line.Split(new char[] { ' ' });
             if (strXY.Length == 2)
             {
-                vertex = new NGIPoint(Double.Parse(strXY[0]), Double.Parse(strXY[1]));
+                vertex = new NGIPoint(Double.Parse(strXY[0], System.Globalization.CultureInfo.InvariantCulture), Double.Parse(strXY[1], System.Globalization.CultureInfo.InvariantCulture));
             }
             return vertex;
         }

@@ -43,17 +43,14 @@ namespace LANTEREL.InterConversion.IO
                 string ngiPath = Path.Combine(ngiDirectory, ngiName) + ".ngi";
                 // The file is opened with append set to false, so an existing file of that name is
                 // overwritten.
-                ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default);
-
-                foreach (NGILayer ngiLayer in ngiLayers.Layers.Values)
-                {
-                    NGILayer writeLayer = (NGILayer)ngiLayer;
-                    this.WriteLayer(ngiStreamWriter, writeLayer);
-                }
-
-                // Close runs only when no exception escapes the loop; WriteLayer catches its own
-                // exceptions, so one failed layer does not stop the rest.
-                ngiStreamWriter.Close();
+                // A failed layer throws out of WriteLayer, which stops the rest; the file is
+                // closed either way.
+                using (ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default))
+                    foreach (NGILayer ngiLayer in ngiLayers.Layers.Values)
+                    {
+                        NGILayer writeLayer = (NGILayer)ngiLayer;
+                        this.WriteLayer(ngiStreamWriter, writeLayer);
+                    }
             }
             else
             {
@@ -67,10 +64,8 @@ namespace LANTEREL.InterConversion.IO
                     // This check must run before the StreamWriter is created, or a file outside
                     // the folder would already have been created or truncated.
                     EnsureInsideDirectory(ngiSavePath, ngiPath, writeLayer.Name);
-                    ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default);
-
-                    this.WriteLayer(ngiStreamWriter, writeLayer);
-                    ngiStreamWriter.Close();
+                    using (ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default))
+                        this.WriteLayer(ngiStreamWriter, writeLayer);
                 }
             }
         }
@@ -94,8 +89,8 @@ namespace LANTEREL.InterConversion.IO
         }
 
         /// <summary>
-        /// Any exception is only printed to debug output, so a layer can be left half-written with
-        /// no error reaching the caller.
+        /// Any exception is printed to debug output and thrown on, so a half-written layer reaches
+        /// the caller as an error.
         /// </summary>
         private void WriteLayer(StreamWriter streamWriter, NGILayer ngiLayer)
         {
@@ -158,10 +153,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
 
 
@@ -210,15 +207,17 @@ namespace LANTEREL.InterConversion.IO
                 NGIPoint ngiPoint = ngiRecord.Vertices[0];
                 // Coordinates are written with three decimals, so any finer precision is lost on a
                 // round trip.
-                streamWriter.WriteLine("{0:0.000} {1:0.000}",ngiPoint.X, ngiPoint.Y);
+                streamWriter.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000} {1:0.000}", ngiPoint.X, ngiPoint.Y));
             }
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
         }
 
@@ -249,16 +248,18 @@ namespace LANTEREL.InterConversion.IO
                 for (int i = 0; i < vertexCount; i++)
                 {
                     NGIPoint ngiVertex = ngiRecord.Vertices[i];
-                    streamWriter.WriteLine(String.Format("{0:0.000} {1:0.000}", ngiVertex.X, ngiVertex.Y));
+                    streamWriter.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000} {1:0.000}", ngiVertex.X, ngiVertex.Y));
                 }
             }
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
         }
 
@@ -293,7 +294,7 @@ namespace LANTEREL.InterConversion.IO
                     for (int j = 0; j < vCount; j++)
                     {
                         NGIPoint vertex = ngiRecord.Vertices[vertexIndex];
-                        streamWriter.WriteLine(String.Format("{0:0.000} {1:0.000}", vertex.X, vertex.Y));
+                        streamWriter.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000} {1:0.000}", vertex.X, vertex.Y));
                         vertexIndex++;
                     }
                 }
@@ -302,10 +303,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
         }
         
@@ -345,7 +348,7 @@ namespace LANTEREL.InterConversion.IO
                     for (int j = 0; j < vCount; j++)
                     {
                         NGIPoint vertex = ngiRecord.Vertices[vertexIndex];
-                        streamWriter.WriteLine(String.Format("{0:0.000} {1:0.000}", vertex.X, vertex.Y));
+                        streamWriter.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000} {1:0.000}", vertex.X, vertex.Y));
 
                         vertexIndex++;
                     }
@@ -354,10 +357,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
         }
         /// <summary>
@@ -402,7 +407,7 @@ namespace LANTEREL.InterConversion.IO
                         for (int k = 0; k < vCount; k++)
                         {
                             NGIPoint vertex = ngiRecord.Vertices[vertexIndex];
-                            streamWriter.WriteLine(String.Format("{0:0.000} {1:0.000}", vertex.X, vertex.Y));
+                            streamWriter.WriteLine(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0.000} {1:0.000}", vertex.X, vertex.Y));
 
                             vertexIndex++;
                         }
@@ -412,10 +417,12 @@ namespace LANTEREL.InterConversion.IO
             catch (IOException ioex)
             {
                 System.Diagnostics.Debug.Print(ioex.Message);
+                throw;
             }
             catch (Exception ex)
             {
                 System.Diagnostics.Debug.Print(ex.Message);
+                throw;
             }
         }
 

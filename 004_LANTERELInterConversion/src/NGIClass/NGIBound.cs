@@ -67,15 +67,15 @@ namespace LANTEREL.InterConversion.NGIClass
         public override string ToString()
         {
             // Output order is minX, minY, maxX, maxY, e.g. "1, 2, 3, 4" for new NGIBound(1, 2, 3,
-            // 4). Numbers use the current culture's format.
+            // 4). Numbers use the invariant culture's format, so decimals take a period.
             StringBuilder output = new StringBuilder();
-            output.Append(_minX);
+            output.Append(_minX.ToString(System.Globalization.CultureInfo.InvariantCulture));
             output.Append(", ");
-            output.Append(_minY);
+            output.Append(_minY.ToString(System.Globalization.CultureInfo.InvariantCulture));
             output.Append(", ");
-            output.Append(_maxX);
+            output.Append(_maxX.ToString(System.Globalization.CultureInfo.InvariantCulture));
             output.Append(", ");
-            output.Append(_maxY);
+            output.Append(_maxY.ToString(System.Globalization.CultureInfo.InvariantCulture));
             return output.ToString();
         }
 
