@@ -1,17 +1,21 @@
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
+using System.Threading;
 using System.Xml;
 using DotSpatial.Projections;
 using DotSpatial.Topology;
 using LANTEREL.KML.Common;
+using LANTEREL.KML.Export;
 using Xunit;
 
 namespace LANTEREL.ShpViewer.Tests
 {
     /// <summary>
     /// KML export (J17) takes MapLayer (WPF), so only its coordinate conversion runs here:
-    /// Korea 2000 TM from a .prj to WGS84 lon/lat, and the coordinate text of the geometries.
+    /// Korea 2000 TM from a .prj to WGS84 lon/lat, and the coordinate text of the geometries,
+    /// the point writer's included (it takes no WPF type).
     /// </summary>
     public class KmlTests
     {
@@ -43,6 +47,27 @@ namespace LANTEREL.ShpViewer.Tests
             Assert.Equal("0", first[2]);
             Assert.InRange(double.Parse(second[1], CultureInfo.InvariantCulture) - lat, 0.0008, 0.0010);
             Assert.Equal("25", second[2]);
+        }
+
+        [Fact]
+        public void KmlDocumentWriter220_WritesPointCoordinatesWithADecimalPointUnderACommaCulture()
+        {
+            MethodInfo writePoint = typeof(KmlDocumentWriter220).GetMethod("WritePointGeometryElement", BindingFlags.NonPublic | BindingFlags.Instance);
+            var text = new StringWriter();
+            var writer = new XmlTextWriter(text);
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            // ru-RU: a comma decimal separator, and NaN is not written "NaN".
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("ru-RU");
+            try
+            {
+                writePoint.Invoke(new KmlDocumentWriter220(), new object[] { writer, new Point(127.5, 37.25) });
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+            writer.Flush();
+            Assert.Contains("<coordinates>127.5,37.25,0</coordinates>", text.ToString());
         }
     }
 }

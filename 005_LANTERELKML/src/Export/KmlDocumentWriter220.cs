@@ -143,11 +143,15 @@ namespace LANTEREL.KML.Export
         /// </summary>
         private System.Drawing.Bitmap BitmapSourceToBitmap2(BitmapSource srs)
         {
+            // GDI+ reads the pixels below as 32 bpp premultiplied ARGB, the byte order of WPF's
+            // Pbgra32, so any other format is converted to that first.
+            if (srs.Format != Wpfpixelformats.Pbgra32)
+                srs = new FormatConvertedBitmap(srs, Wpfpixelformats.Pbgra32, null, 0);
             int width = srs.PixelWidth;
             int height = srs.PixelHeight;
             // The row stride is width times the bytes per pixel, rounded up. For example, a
             // 10-pixel-wide image at 32 bpp gives (32+7)/8 = 4 bytes per pixel, so the stride is
-            // 40. At 1 bpp the same width gives a stride of 10.
+            // 40, always a multiple of four as GDI+ wants.
             int stride = width * ((srs.Format.BitsPerPixel + 7) / 8);
             
             IntPtr ptr = IntPtr.Zero;
@@ -158,7 +162,7 @@ namespace LANTEREL.KML.Export
                 // it may fill.
                 ptr = Marshal.AllocHGlobal(height * stride);
                 srs.CopyPixels(new System.Windows.Int32Rect(0, 0, width, height), ptr, height * stride, stride);
-                using (var btm = new System.Drawing.Bitmap(width, height, stride, PixelFormat.Format1bppIndexed, ptr))
+                using (var btm = new System.Drawing.Bitmap(width, height, stride, PixelFormat.Format32bppPArgb, ptr))
                 {
                     // from MSDN
                     //     System.InvalidOperationException:
@@ -263,7 +267,7 @@ namespace LANTEREL.KML.Export
                                 AXmlTextWriter.WriteString(string.Format("{0}", colorLiteral));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteStartElement("width");
-                            AXmlTextWriter.WriteString(string.Format("{0}", item.GeometrySymbolDefinition.OutlineWidth));
+                            AXmlTextWriter.WriteString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", item.GeometrySymbolDefinition.OutlineWidth));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteEndElement();//LineStyle end
 
@@ -284,7 +288,7 @@ namespace LANTEREL.KML.Export
                                 AXmlTextWriter.WriteString(string.Format("{0}", colorLiteral));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteStartElement("width");
-                            AXmlTextWriter.WriteString(string.Format("{0}", item.GeometrySymbolDefinition.OutlineWidth));
+                            AXmlTextWriter.WriteString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0}", item.GeometrySymbolDefinition.OutlineWidth));
                             AXmlTextWriter.WriteEndElement();
                             AXmlTextWriter.WriteEndElement();//LineStyle end
 
@@ -692,7 +696,7 @@ namespace LANTEREL.KML.Export
 
                 // A missing Z reads as NaN and is written as 0. For example, the point (127.0,
                 // 37.5, NaN) becomes "lon,lat,0".
-                if (geom.Z.ToString().Equals("NaN"))
+                if (double.IsNaN(geom.Z))
                 {
                     zCoord = 0.0f;
                 }                             
@@ -706,8 +710,8 @@ namespace LANTEREL.KML.Export
 
 
                 // KML requires longitude first, then latitude, then altitude, comma-separated with
-                // no spaces.
-                AXmlTextWriter.WriteString(string.Format("{0},{1},{2}", lon, lat, zCoord));
+                // no spaces, and a point as the decimal separator whatever the culture.
+                AXmlTextWriter.WriteString(string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2}", lon, lat, zCoord));
 
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();

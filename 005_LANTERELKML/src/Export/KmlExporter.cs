@@ -38,14 +38,17 @@ namespace LANTEREL.KML.Export
             string sDocumentDesc = "";
 
             // Relays the writer's progress to this exporter's subscribers only for the duration of
-            // one write; the removal below detaches the same method, so repeated exports never
-            // stack handlers.
+            // one write; the removal below detaches the same method, also when the writer throws,
+            // so repeated exports never stack handlers.
             m_pKmlDocumentWriter.OnCurrentProcessStatus += new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
-            // If this throws, the handler stays attached and later exports report progress twice.
-            bool bSuccess = m_pKmlDocumentWriter.WriteDocument(LayerList, KmlFileName, sDocumentID, nameField, sDocumentDesc);
-            m_pKmlDocumentWriter.OnCurrentProcessStatus -= new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
-
-            return bSuccess;
+            try
+            {
+                return m_pKmlDocumentWriter.WriteDocument(LayerList, KmlFileName, sDocumentID, nameField, sDocumentDesc);
+            }
+            finally
+            {
+                m_pKmlDocumentWriter.OnCurrentProcessStatus -= new KmlDocumentWriter.ProcessEventHandler(m_pKmlDocumentWriter_OnCurrentProcessStatus);
+            }
         }
         void m_pKmlDocumentWriter_OnCurrentProcessStatus(string name, long totalCount, long count)
         {
@@ -64,12 +67,14 @@ namespace LANTEREL.KML.Export
         }
 
         /// <summary>
-        /// Writes one file per layer named after its feature, so two layers with the same feature
-        /// name leave only the last file. True only when every file was written.
+        /// Writes one file per layer named after its feature; a feature name already written in
+        /// this call gets "_2", "_3", ... so no layer's file overwrites another's. True only when
+        /// every file was written.
         /// </summary>
         public bool MultiExport(IList<ZALRATIA.Core.LegendSchema.IUSchema.MapLayer> LayerList, string FolderPath, string nameField = "")
         {
             bool bSuccess = true;
+            HashSet<string> usedFileNames = new HashSet<string>(System.StringComparer.OrdinalIgnoreCase);
             for (int i = 0; i < LayerList.Count; i++)
             {
                 ZALRATIA.Core.LegendSchema.IUSchema.MapLayer pMapLayer = LayerList[i];
@@ -77,6 +82,8 @@ namespace LANTEREL.KML.Export
 
                 string sKmlFileName = null;
                 sKmlFileName = System.IO.Path.Combine(FolderPath, string.Format("{0}.kml", strFeatureName));
+                for (int n = 2; !usedFileNames.Add(sKmlFileName); n++)
+                    sKmlFileName = System.IO.Path.Combine(FolderPath, string.Format("{0}_{1}.kml", strFeatureName, n));
                 bSuccess = Export(pMapLayer, sKmlFileName, nameField) && bSuccess;
             }
             return bSuccess;
