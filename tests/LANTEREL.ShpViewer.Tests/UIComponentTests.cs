@@ -152,6 +152,18 @@ namespace LANTEREL.ShpViewer.Tests
                 parcels.ClearSelection();
                 parcels.Select(new[] { 2 });
                 Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+
+                // A pane given its layer before it is shown keeps the layer when it loads, and mirrors it.
+                using (var window = new Form { Owner = form })
+                {
+                    var pane = new AttributeTablePane(parcels);
+                    window.Controls.Add(pane);
+                    window.Show();
+                    Assert.Same(parcels, pane.FeatureLayer);
+                    parcels.ClearSelection();
+                    parcels.Select(new[] { 1 });
+                    Assert.Equal(new[] { 1 }, Find<DataGridView>(pane).SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+                }
             }
         }
 

@@ -162,6 +162,9 @@ namespace LANTEREL.UIComponent
         public AttributeTablePane(IFeatureLayer layer)
         {
             InitializeComponent();
+            // The controls are configured and the variables reset before the layer is set, so
+            // neither wipes the layer, its FID field or its cache.
+            InitializeControls();
 
             FeatureLayer = layer;
             _selectedRows = new List<int>();
@@ -173,12 +176,10 @@ namespace LANTEREL.UIComponent
                  FeatureLayer = null;
             };
 
-            // Selection is read from the layer on Load, when the grid exists and is bound, before
-            // the controls are configured.
+            // Selection is read from the layer on Load, when the grid exists and is bound.
             this.Load +=(e,x)=>
             {
                 SetSelectionFromLayer();
-                InitializeControls();
             };
         
         }
@@ -539,15 +540,21 @@ namespace LANTEREL.UIComponent
                     var rowIndexes = _selectedRows.ToList();
                     foreach (DataGridViewRow row in dgViewTable.SelectedRows)
                     {
-                        // This path uses the grid row index, not the FID value.
-                        if (!_selectedRows.Contains(row.Index))
+                        // The FID value, like _selectedRows, is the full-table index, whatever
+                        // the grid's sort or filter.
+                        var fid = (int)row.Cells[_fidField].Value;
+                        if (!_selectedRows.Contains(fid))
                         {
-                            selected.Add(row.Index);
+                            selected.Add(fid);
                         }
-                        rowIndexes.Remove(row.Index);
+                        rowIndexes.Remove(fid);
                     }
                     _featureLayer.Select(selected);
                     _featureLayer.UnSelect(rowIndexes);
+                    // The baseline becomes the grid's selection, so a row deselected later is
+                    // unselected on the layer too.
+                    _selectedRows.AddRange(selected);
+                    _selectedRows.RemoveAll(rowIndexes.Contains);
                 }
                 
             }

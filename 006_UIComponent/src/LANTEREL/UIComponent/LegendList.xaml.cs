@@ -43,12 +43,13 @@ namespace LANTEREL.UIComponent
         }
 
         /// <summary>
-        /// Loaded can fire again when the control is re-added to a visual tree, and each time it
-        /// resubscribes the handlers in InitEvents. m_MapControl must be assigned through
-        /// SetMapControl before this runs.
+        /// Loaded can fire again when the control is re-added to a visual tree; this runs only on
+        /// the first, so the handlers in InitEvents are subscribed once and the legend is not
+        /// cleared again. m_MapControl must be assigned through SetMapControl before this runs.
         /// </summary>
         private void LegendList_Loaded(object sender, RoutedEventArgs e)
         {
+            this.Loaded -= LegendList_Loaded;
             // InitEvents must run before the drag manager is created and before codes are read. It
             // calls ClearsLegendView, which sets ItemsSource, and that must happen before the
             // CollectionChanged cast.

@@ -60,8 +60,9 @@ namespace LANTEREL.UIComponent.UserCommands
 
                 foreach (var mapLayer in Map.Layers)
                 {
-                    var fs = (DotSpatial.Data.IFeatureSet)mapLayer.DataSet;
-                    if (fs.NumRows() > 0)
+                    // Layers whose data set is not a feature set (raster, image) are passed over.
+                    var fs = mapLayer.DataSet as DotSpatial.Data.IFeatureSet;
+                    if (fs != null && fs.NumRows() > 0)
                     {
                         hasFeature = true;
                         break;
