@@ -10,6 +10,7 @@ using DotSpatial.Controls;
 using DotSpatial.Data;
 using DotSpatial.Projections;
 using LANTEREL.Configuration;
+using LANTEREL.ShpViewer.Control;
 using LANTEREL.ShpViewer.Handler;
 using Xunit;
 
@@ -31,7 +32,7 @@ namespace LANTEREL.ShpViewer.Tests
             public readonly AxCommandBarsHandler Bars;
             public readonly List<int> Raised = new List<int>();
 
-            /// <summary>withStatusBar: also the status-bar handler (its timer runs for the rest of the test run).</summary>
+            /// <summary>withStatusBar: also the status-bar handler (its timer stops when the map is disposed).</summary>
             public Host(bool withStatusBar = false)
             {
                 Form.Controls.AddRange(new System.Windows.Forms.Control[] { Map, Bar, Status, Menu });
@@ -102,6 +103,19 @@ namespace LANTEREL.ShpViewer.Tests
                 // The toolbar's layer picker is the combo mainForm fills and reads under ANENUM.
                 Assert.Same(host.Item("selectListToolStripMenuItem_tool"), host.Bars.FindControl((int)CCCListItem.ANENUM).GetToolStripComboBox());
             }
+        }
+
+        [Fact]
+        public void MenuOnlyHandlerBuildsItsCommandsAndControlIdsAreDistinct()
+        {
+            using (var map = new Map())
+            {
+                var bars = new AxCommandBarsHandler(map, new MenuStrip());
+                Assert.Equal("exitToolStripMenuItem", bars.FindControl((int)CCCListItem.EXIT).GetToolStripItem().Name);
+                Assert.NotNull(bars.FindControl((int)CCCVietItem.EXIT_VIET));
+            }
+            int[] ids = typeof(ControlID).GetFields().Select(f => (int)f.GetValue(null)).ToArray();
+            Assert.Equal(ids.Length, ids.Distinct().Count());
         }
 
         [Fact]

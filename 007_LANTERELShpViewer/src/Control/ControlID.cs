@@ -79,10 +79,10 @@ namespace LANTEREL.ShpViewer.Control
         public const int ID_MAP_IMAGE_CLIPBORD = ((int)4057);   // 이미지 클립보드
 
         /// <summary>
-        /// This shares the value 4057 with ID_MAP_IMAGE_CLIPBORD. Anything keyed by id, such as the
-        /// command bar or the pane map, cannot tell the two apart.
+        /// The next free id after ID_MAP_IMAGE_CLIPBORD (4057), so anything keyed by id, such as the
+        /// command bar or the pane map, tells the two apart.
         /// </summary>
-        public const int ID_MAP_SELECTEDFEAT_PROPERTY = ((int)4057);   // Selected Feature 레코드 정보 표시
+        public const int ID_MAP_SELECTEDFEAT_PROPERTY = ((int)4058);   // Selected Feature 레코드 정보 표시
 
         /// <summary>
         /// The 4161–4163 conversion ids sit apart from the 40xx map commands and are ordered NGI,

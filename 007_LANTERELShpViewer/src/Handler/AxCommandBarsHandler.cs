@@ -38,8 +38,11 @@ namespace LANTEREL.ShpViewer.Handler
 
         private static log4net.ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
+        /// <summary>
+        /// Menu only: the toolbar items are built on a strip of their own that no form shows.
+        /// </summary>
         public AxCommandBarsHandler(DotSpatial.Controls.Map uxMapControl, MenuStrip menuStrip)
-            : this(uxMapControl, menuStrip, null)
+            : this(uxMapControl, menuStrip, new ToolStrip())
         {
         }
         private int m_MapPrevAndNext = 0;
@@ -656,27 +659,30 @@ namespace LANTEREL.ShpViewer.Handler
             {
                 ToolStripComboBox comboBox = (ToolStripComboBox)sender;
                 int width = comboBox.DropDownWidth;
-                Graphics g = comboBox.ComboBox.CreateGraphics();
-                Font font = comboBox.Font;
-                // A vertical scroll bar appears only when the items exceed MaxDropDownItems. Only
-                // then does it take space from the text.
-                int scrollWidth = (comboBox.Items.Count > comboBox.MaxDropDownItems) ? SystemInformation.VerticalScrollBarWidth : 0;
-                int newWidth;
-                string s = string.Empty;
-
-                // Every item must be a MapLayer. Any other item type makes the cast throw, which
-                // ends up in the catch below and leaves the width unchanged.
-                foreach (MapLayer layer in ((ToolStripComboBox)sender).Items)
+                // The Graphics holds a GDI handle, so it is disposed on every open.
+                using (Graphics g = comboBox.ComboBox.CreateGraphics())
                 {
-                    s = layer.LayerAliasName;
-                    // MeasureString returns a float width. Casting truncates it, so the result can
-                    // be up to one pixel short.
-                    newWidth = (int)g.MeasureString(s, font).Width + scrollWidth;
-                    // The width only ever grows, so a long name measured earlier keeps the list
-                    // wide even after that layer is removed.
-                    if (width < newWidth)
+                    Font font = comboBox.Font;
+                    // A vertical scroll bar appears only when the items exceed MaxDropDownItems. Only
+                    // then does it take space from the text.
+                    int scrollWidth = (comboBox.Items.Count > comboBox.MaxDropDownItems) ? SystemInformation.VerticalScrollBarWidth : 0;
+                    int newWidth;
+                    string s = string.Empty;
+
+                    // Every item must be a MapLayer. Any other item type makes the cast throw, which
+                    // ends up in the catch below and leaves the width unchanged.
+                    foreach (MapLayer layer in ((ToolStripComboBox)sender).Items)
                     {
-                        width = newWidth;
+                        s = layer.LayerAliasName;
+                        // MeasureString returns a float width. Casting truncates it, so the result can
+                        // be up to one pixel short.
+                        newWidth = (int)g.MeasureString(s, font).Width + scrollWidth;
+                        // The width only ever grows, so a long name measured earlier keeps the list
+                        // wide even after that layer is removed.
+                        if (width < newWidth)
+                        {
+                            width = newWidth;
+                        }
                     }
                 }
                 comboBox.DropDownWidth = width;

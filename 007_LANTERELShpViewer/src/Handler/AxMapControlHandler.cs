@@ -324,10 +324,11 @@ namespace LANTEREL.ShpViewer.Handler
         private void InitTimer()
         {
             // System.Timers.Timer raises Elapsed on a thread-pool thread, so every UI change it
-            // makes goes through the Invoke helpers. The timer is never stopped.
+            // makes goes through the Invoke helpers. The timer is released with the map.
             System.Timers.Timer tmrLoading = new System.Timers.Timer();
             tmrLoading.Interval = 500;
             tmrLoading.Elapsed += new System.Timers.ElapsedEventHandler(timer_Elapsed);
+            m_uxMapControl.Disposed += delegate { tmrLoading.Dispose(); };
             tmrLoading.Start();
         }
 
