@@ -19,7 +19,9 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
 		{
 			FieldInfo fieldInfo = enumObj.GetType().GetField(enumObj.ToString());
 
-			object[] attribArray = fieldInfo.GetCustomAttributes(false);
+			// A combined flags value or a number with no named member has no field; it shows as
+			// its ToString() text.
+			object[] attribArray = fieldInfo == null ? new object[0] : fieldInfo.GetCustomAttributes(false);
 
 			if (attribArray.Length == 0)
 			{

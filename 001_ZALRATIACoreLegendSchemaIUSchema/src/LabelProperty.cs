@@ -97,7 +97,13 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
             }
             set
             {
+                // The font fields are taken from the new symbolizer, so the next read does not
+                // overwrite its font with the old one's.
                 _labelsymbolizer = value;
+                _fontname = value.FontFamily;
+                _fontcolor = value.FontColor;
+                _textsize = value.FontSize;
+                IsBold = value.FontStyle == FontStyle.Bold;
             }
         }
     }

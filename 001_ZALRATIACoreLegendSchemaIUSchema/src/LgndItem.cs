@@ -532,16 +532,17 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     LegendImage = this.GetBitmapFrameFromPath(path);
 
                     IPolygonCategory polygonCategory = (IPolygonCategory)ObjectCategory;
-                    // The colour written back is the one already made transparent. Unticking fill
-                    // therefore stores zero alpha, and the next InitialLegend reads that as
+                    // The fill colour written back is the one already made transparent. Unticking
+                    // fill therefore stores zero alpha, and the next InitialLegend reads that as
                     // UseFillColor false. That alpha is the only place the flag survives.
                     polygonCategory.Symbolizer.SetFillColor(fillColor);
 
-                    polygonCategory.Symbolizer.OutlineSymbolizer.SetFillColor(outlineColor);
+                    // With a pattern, UseOutline is stored in it below and the outline keeps its
+                    // chosen colour; with no patterns, the outline alpha is the only place the
+                    // flag survives.
+                    polygonCategory.Symbolizer.OutlineSymbolizer.SetFillColor(polygonCategory.Symbolizer.Patterns.Count > 0 ? GeometrySymbolDefinition.OutlineColor : outlineColor);
                     polygonCategory.Symbolizer.OutlineSymbolizer.SetWidth(width);
 
-                    // With no patterns, UseOutline is not stored anywhere except the outline
-                    // alpha.
                     if (polygonCategory.Symbolizer.Patterns.Count > 0)
                     {
                         polygonCategory.Symbolizer.Patterns[0].UseOutline = GeometrySymbolDefinition.UseOutline;
@@ -692,10 +693,10 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
 
                     symbol.SetColor(fillColor);
 
-                    // UseOutline is stored alongside an outline colour that is already transparent
-                    // when the flag is off.
+                    // UseOutline is stored alongside the outline colour as it was chosen, so an
+                    // outline turned off and later on again keeps its colour.
                     symbol.UseOutline = GeometrySymbolDefinition.UseOutline;
-                    symbol.OutlineColor = outlineColor;
+                    symbol.OutlineColor = GeometrySymbolDefinition.OutlineColor;
 
                     symbol.OutlineWidth = width;
 

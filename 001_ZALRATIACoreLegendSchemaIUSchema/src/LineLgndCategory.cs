@@ -62,23 +62,31 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
 
                 }
                 _fieldnamelist = CalculateFieldNames();
-                // Both fields now refer to the same list, so the blank entry inserted next also
-                // heads FieldNameList.
-                _labelfieldnamelist = _fieldnamelist;
+                // The label list is a copy, so the blank entry inserted next heads only
+                // LabelFieldNameList, not FieldNameList.
+                _labelfieldnamelist = new List<string>(_fieldnamelist);
                 // Blank entry at index 0. Choosing it hides labels through the LabelField setter.
                 _labelfieldnamelist.Insert(0, "");
 
-                if (LineLyr.LabelLayer != null && LineLyr.LabelLayer.Symbology != null)
+                if (LineLyr.LabelLayer != null && LineLyr.LabelLayer.Symbology != null && LineLyr.LabelLayer.Symbology.Categories.Count > 0)
                 {
-                    // Recovers the field name from the existing label expression, e.g. "[NAME]"
-                    // becomes "NAME". This assumes at least one label category exists.
-                    LabelField = LineLyr.LabelLayer.Symbology.Categories[0].Expression.Replace("[", "").Replace("]", "");
+                    // Recovers the field name from an existing label expression of one field, e.g.
+                    // "[NAME]" becomes "NAME". Assigning LabelField then rebuilds the label
+                    // category from this name. An expression that combines fields or text names no
+                    // field: it is kept as it is, LabelField stays empty and the label style is
+                    // read from its symbolizer.
+                    string expression = LineLyr.LabelLayer.Symbology.Categories[0].Expression;
+                    string field = expression.Replace("[", "").Replace("]", "");
+                    if (expression == "[" + field + "]")
+                        LabelField = field;
+                    else
+                        _labelproperty = new LabelProperty((LabelSymbolizer)LineLyr.LabelLayer.Symbolizer);
                 }
                 else
                 {
-                    // Index 0 is always the blank entry inserted above, so labels start hidden on
-                    // this path.
-                    LabelField = _fieldnamelist.Count > 0 ? _fieldnamelist[0] : "";
+                    // Index 0 of the label list is always the blank entry inserted above, so labels
+                    // start hidden on this path, also for a label layer with no categories.
+                    LabelField = _labelfieldnamelist.Count > 0 ? _labelfieldnamelist[0] : "";
                 }
 
 

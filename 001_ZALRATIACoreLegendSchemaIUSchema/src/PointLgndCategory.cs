@@ -84,24 +84,31 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
 
                 _fieldnamelist = CalculateFieldNames();
 
-                // This does not copy the list: both fields point at the same list, so the blank
-                // entry inserted next also appears in FieldNameList.
-                _labelfieldnamelist = _fieldnamelist;
+                // The label list is a copy, so the blank entry inserted next appears only in
+                // LabelFieldNameList, not in FieldNameList.
+                _labelfieldnamelist = new List<string>(_fieldnamelist);
                 // The leading empty entry lets the UI choose "no label", which LabelField treats
                 // as turning labels off. Example: columns ID and NAME give "", ID, NAME.
                 _labelfieldnamelist.Insert(0, "");
 
-                // An existing label layer's expression such as "[NAME]" is stripped of its
-                // brackets so LabelField receives the bare field name "NAME".
-                if (msPointLayer.LabelLayer != null && msPointLayer.LabelLayer.Symbology != null)
+                // An existing label layer's expression of one field such as "[NAME]" is stripped
+                // of its brackets so LabelField receives the bare field name "NAME". An expression
+                // that combines fields or text names no field: it is kept as it is, LabelField
+                // stays empty and the label style is read from its symbolizer.
+                if (msPointLayer.LabelLayer != null && msPointLayer.LabelLayer.Symbology != null && msPointLayer.LabelLayer.Symbology.Categories.Count > 0)
                 {
-                    LabelField = msPointLayer.LabelLayer.Symbology.Categories[0].Expression.Replace("[", "").Replace("]", "");
+                    string expression = msPointLayer.LabelLayer.Symbology.Categories[0].Expression;
+                    string field = expression.Replace("[", "").Replace("]", "");
+                    if (expression == "[" + field + "]")
+                        LabelField = field;
+                    else
+                        _labelproperty = new LabelProperty((LabelSymbolizer) msPointLayer.LabelLayer.Symbolizer);
                 }
                 else
                 {
-                    // After the insert above, index 0 is the blank entry, so with no label layer
-                    // this sets an empty field and turns labels off.
-                    LabelField = _fieldnamelist.Count > 0 ? _fieldnamelist[0] : "";
+                    // Index 0 of the label list is the blank entry, so with no label layer, or one
+                    // with no categories, this sets an empty field and turns labels off.
+                    LabelField = _labelfieldnamelist.Count > 0 ? _labelfieldnamelist[0] : "";
                 }
 
                 ClassificationType = msPointLayer.Symbology.EditorSettings.ClassificationType;
