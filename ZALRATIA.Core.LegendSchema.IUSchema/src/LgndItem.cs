@@ -689,7 +689,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     ISimpleSymbol symbol = (ISimpleSymbol)pointSymbolizer.Symbols[0];
 
                     // Both sides come from PointSize, so the stored symbol is always square.
-                    symbol.Size = new Size2D((double)nx, (double)ny);
+                    symbol.Size = new Size2D(nx, ny);
 
                     symbol.SetColor(fillColor);
 

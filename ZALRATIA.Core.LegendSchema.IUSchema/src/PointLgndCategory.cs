@@ -61,7 +61,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 foreach (IPointCategory PlayerItem in pccategorys)
                 {
                     Size lgndsymbolsize = PlayerItem.GetLegendSymbolSize();
-                    _lgnditems.Add(new LgndItem(i++, PlayerItem, (int) lgndsymbolsize.Width, (int) lgndsymbolsize.Height));
+                    _lgnditems.Add(new LgndItem(i++, PlayerItem, lgndsymbolsize.Width, lgndsymbolsize.Height));
                 }
 
                 GeometryType = GeometryType.Point;
@@ -317,8 +317,8 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     foreach (IPointCategory PlayerItem in pccategorys)
                     {
                         Size lgndsymbolsize = PlayerItem.GetLegendSymbolSize();
-                        _lgnditems.Add(new LgndItem(i++, PlayerItem, (int) lgndsymbolsize.Width,
-                                                    (int) lgndsymbolsize.Height));
+                        _lgnditems.Add(new LgndItem(i++, PlayerItem, lgndsymbolsize.Width,
+                                                    lgndsymbolsize.Height));
                     }
 
                     ClassificationType = msPointLayer.Symbology.EditorSettings.ClassificationType;
@@ -343,7 +343,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 DataColumnCollection dcc = null;
 
                 var mflayer = _layer as IMapPointLayer;
-                dcc = ((IFeatureLayer) mflayer).DataSet.DataTable.Columns;
+                dcc = mflayer.DataSet.DataTable.Columns;
 
                 if (dcc != null)
                 {

@@ -48,18 +48,18 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 // three types leaves ObjectSymbolizer null, so no preview or definition is built
                 // and both stay null.
                 var actSym = (IPolygonSymbolizer) featSym;
-                this.ObjectSymbolizer = ((ICloneable) actSym).Clone();
+                this.ObjectSymbolizer = actSym.Clone();
                 
             }
             else if (featSym is ILineSymbolizer)
             {
                 var actSym = (ILineSymbolizer)featSym;
-                this.ObjectSymbolizer = ((ICloneable)actSym).Clone();
+                this.ObjectSymbolizer = actSym.Clone();
             }
             else if (featSym is IPointSymbolizer)
             {
                 var actSym = (IPointSymbolizer)featSym;
-                this.ObjectSymbolizer = ((ICloneable)actSym).Clone();
+                this.ObjectSymbolizer = actSym.Clone();
             }
 
 

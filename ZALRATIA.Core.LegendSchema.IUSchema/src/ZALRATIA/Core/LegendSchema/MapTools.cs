@@ -446,7 +446,7 @@ namespace ZALRATIA.Core.LegendSchema
                         // Shape names are compared case-insensitively. Both the PointShape names
                         // and the SimplePointSymbolType names that a saved .nss holds are read,
                         // with the shapes LgndItem maps them to. An unknown name gives a rectangle.
-                        switch (simplePointSymbolType.ToString().ToUpper())
+                        switch (simplePointSymbolType.ToUpper())
                         {
                             case "RECTANGLE":
                             case "SQUARE":
@@ -729,7 +729,7 @@ namespace ZALRATIA.Core.LegendSchema
                             simpleSym.OutlineWidth = theOutlineWidth;
                             // Shape names are read as in the XML overload; unknown names fall
                             // back to a rectangle.
-                            switch (simplePointSymbolType.ToString().ToUpper())
+                            switch (simplePointSymbolType.ToUpper())
                             {
                                 case "RECTANGLE":
                                 case "SQUARE":
