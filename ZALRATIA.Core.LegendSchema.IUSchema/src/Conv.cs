@@ -40,8 +40,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
 		{
 			// A value that is not an enum makes this cast throw.
 			var myEnum = (Enum) value;
-			string description = GetEnumDescription(myEnum);
-			return description;
+			return GetEnumDescription(myEnum);
 		}
 
 		/// <summary>

@@ -173,9 +173,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 System.Windows.Media.Imaging.RenderTargetBitmap rtb = new RenderTargetBitmap((int)bounds.Width, (int)bounds.Height, 96, 96, PixelFormats.Pbgra32);
                 rtb.Render(path);
 
-                BitmapFrame tmplegeng = BitmapFrame.Create(rtb);
-
-                return tmplegeng;
+                return BitmapFrame.Create(rtb);
 
             }
             catch (Exception exception)
@@ -185,9 +183,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 {
                     RenderTargetBitmap rtb = new RenderTargetBitmap(16, 16, 96, 96, PixelFormats.Pbgra32);
 
-                    BitmapFrame tmplegeng = BitmapFrame.Create(rtb);
-
-                    return tmplegeng;
+                    return BitmapFrame.Create(rtb);
                 }
                 catch (Exception fallbackException)
                 {
@@ -207,9 +203,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     IPolygonCategory polygonCategory = (IPolygonCategory)ObjectCategory;
                     GeometrySymbolDefinition = new GeometrySymbolDefinition(this.Width, this.Height);
 
-                    IFeatureCategory category = polygonCategory;
-
-                    LegendText = category.LegendText;
+                    LegendText = polygonCategory.LegendText;
 
                     IPolygonSymbolizer polygonSymbolizer = polygonCategory.Symbolizer;
 
@@ -279,8 +273,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     ILineCategory lineCategory = (ILineCategory)ObjectCategory;
                     GeometrySymbolDefinition = new GeometrySymbolDefinition(this.Width, this.Height);
 
-                    IFeatureCategory category = lineCategory;
-                    LegendText = category.LegendText;
+                    LegendText = lineCategory.LegendText;
 
                     ILineSymbolizer lineSymbolizer = lineCategory.Symbolizer;
 
@@ -314,12 +307,10 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     IPointCategory pointCategory = (IPointCategory)ObjectCategory;
                     GeometrySymbolDefinition = new GeometrySymbolDefinition(this.Width, this.Height);
 
-                    IFeatureCategory category = pointCategory;
-                    LegendText = category.LegendText;
+                    LegendText = pointCategory.LegendText;
 
                     PointSymbolizer pointSymbolizer = (PointSymbolizer)pointCategory.Symbolizer;
 
-                    int count = pointSymbolizer.Symbols.Count;
                     // The symbolizer must be a PointSymbolizer whose first symbol is an
                     // ISimpleSymbol. Otherwise the cast or index throws, the catch logs it, and
                     // LegendImage stays unset.
@@ -685,7 +676,6 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     IPointCategory pointCategory = (IPointCategory)ObjectCategory;
                     PointSymbolizer pointSymbolizer = (PointSymbolizer)pointCategory.Symbolizer;
 
-                    int count = pointSymbolizer.Symbols.Count;
                     ISimpleSymbol symbol = (ISimpleSymbol)pointSymbolizer.Symbols[0];
 
                     // Both sides come from PointSize, so the stored symbol is always square.

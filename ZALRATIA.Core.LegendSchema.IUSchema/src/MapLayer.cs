@@ -318,15 +318,12 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
             Color fillColor;
             Color outlineColor;
             double outlineWidth;
-            int size_width, size_height;
 
             if (Layer is IMapPolygonLayer)
             {
                 fillColor = geoSymbolDefinition.FillColor;
                 outlineColor = geoSymbolDefinition.OutlineColor;
                 outlineWidth = geoSymbolDefinition.OutlineWidth;
-                size_width = geoSymbolDefinition.Size.Width;
-                size_height = geoSymbolDefinition.Size.Height;
 
                 if (!geoSymbolDefinition.UseFillColor)
                 {
@@ -350,8 +347,6 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
             {
                 outlineColor = geoSymbolDefinition.OutlineColor;
                 outlineWidth = geoSymbolDefinition.OutlineWidth;
-                size_width = geoSymbolDefinition.Size.Width;
-                size_height = geoSymbolDefinition.Size.Height;
                 if (!geoSymbolDefinition.UseOutline)
                 {
                     outlineColor = outlineColor.ToTransparent(0f);
@@ -375,8 +370,6 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     outlineColor = outlineColor.ToTransparent(0f);
                 }
                 IPointSymbolizer symbolizer = (IPointSymbolizer)GetFeatureLayer.SelectionSymbolizer;
-                int sCnt = symbolizer.Symbols.Count;
-
                 // This requires the selection symbolizer to hold at least one symbol and the first
                 // to be a simple symbol. Otherwise the index or the cast throws.
                 ISimpleSymbol simplesymbol = (ISimpleSymbol)symbolizer.Symbols[0];// this is exactly one symbol from the scheme

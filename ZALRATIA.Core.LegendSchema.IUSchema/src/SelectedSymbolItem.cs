@@ -256,7 +256,6 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 var pointSymbol = (IPointSymbolizer) this.ObjectSymbolizer;
                 this.GeometrySymbolDefinition = new GeometrySymbolDefinition(this.Width, this.Height);
 
-                var count = pointSymbol.Symbols.Count;
                 // Only the first symbol is read, and it must be an ISimpleSymbol. An empty Symbols
                 // list or another symbol type throws here.
                 var simpleSymbol = (ISimpleSymbol) pointSymbol.Symbols[0];
@@ -663,8 +662,6 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 // Casts to the concrete PointSymbolizer, so another IPointSymbolizer
                 // implementation throws here.
                 var pointSymbol = (PointSymbolizer) ObjectSymbolizer;
-
-                var count = pointSymbol.Symbols.Count;
 
                 var simpleSymbol = (ISimpleSymbol) pointSymbol.Symbols[0];
 
