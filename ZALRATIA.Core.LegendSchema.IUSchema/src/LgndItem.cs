@@ -156,7 +156,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
         /// bounds, so the bounds-based overload would request a 0-pixel bitmap and fall back to a
         /// blank 16x16 image.
         /// </summary>
-        private BitmapFrame GetBitmapFrameFromPath(System.Windows.Shapes.Path path, int x, int y)
+        private BitmapFrame GetBitmapFrameFromPath(System.Windows.Shapes.Path path, int width, int height)
         {
             try
             {
@@ -166,7 +166,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 GC.WaitForPendingFinalizers();
                 GC.Collect();
 
-                System.Windows.Rect bounds = new System.Windows.Rect(new System.Windows.Size(x, y));
+                System.Windows.Rect bounds = new System.Windows.Rect(new System.Windows.Size(width, height));
                 path.Measure(bounds.Size);
                 path.Arrange(bounds);
 

@@ -58,10 +58,10 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 // Indices follow the category collection order, so item 0 is the first category,
                 // item 1 the second, and so on.
                 int i = 0;
-                foreach (IPointCategory PlayerItem in pccategorys)
+                foreach (IPointCategory category in pccategorys)
                 {
-                    Size lgndsymbolsize = PlayerItem.GetLegendSymbolSize();
-                    _lgnditems.Add(new LgndItem(i++, PlayerItem, lgndsymbolsize.Width, lgndsymbolsize.Height));
+                    Size lgndsymbolsize = category.GetLegendSymbolSize();
+                    _lgnditems.Add(new LgndItem(i++, category, lgndsymbolsize.Width, lgndsymbolsize.Height));
                 }
 
                 GeometryType = GeometryType.Point;
@@ -72,12 +72,12 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 // SelectedSymbolItem stays null.
                 if (_layer is IFeatureLayer)
                 {
-                    var lyr1 = (IFeatureLayer) _layer;
+                    var featureLayer = (IFeatureLayer) _layer;
 
 
-                    IFeatureSymbolizer idfs = lyr1.SelectionSymbolizer;
+                    IFeatureSymbolizer symbolizer = featureLayer.SelectionSymbolizer;
 
-                    SelectedSymbolItem = new SelectedSymbolItem(idfs, idfs.GetLegendSymbolSize().Width, idfs.GetLegendSymbolSize().Height);
+                    SelectedSymbolItem = new SelectedSymbolItem(symbolizer, symbolizer.GetLegendSymbolSize().Width, symbolizer.GetLegendSymbolSize().Height);
                 }
 
                 #endregion
@@ -216,7 +216,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                         // colour, size and style into it.
                         ls = _labelproperty.LabelSymbolizer;
 
-                        var mlformat = new LabelCategory
+                        var labelCategory = new LabelCategory
                         {
                             Name = string.Format("{0}", _labelfield),
                             Expression = string.Format("[{0}]", _labelfield),
@@ -230,7 +230,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                             // Categories are cleared before the add so the label layer always
                             // holds exactly one category.
                             lyrFeatureLayer.LabelLayer.Symbology.Categories.Clear();
-                            lyrFeatureLayer.LabelLayer.Symbology.Categories.Add(mlformat);
+                            lyrFeatureLayer.LabelLayer.Symbology.Categories.Add(labelCategory);
                             // Labels are regenerated so the new expression takes effect before the
                             // redraw.
                             lyrFeatureLayer.LabelLayer.CreateLabels();
@@ -239,7 +239,7 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                         {
                             lyrFeatureLayer.ShowLabels = true;
                             lyrFeatureLayer.LabelLayer.Symbology.Categories.Clear();
-                            lyrFeatureLayer.LabelLayer.Symbology.Categories.Add(mlformat);
+                            lyrFeatureLayer.LabelLayer.Symbology.Categories.Add(labelCategory);
                             lyrFeatureLayer.LabelLayer.CreateLabels();
                         }
                     }
@@ -271,9 +271,9 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
             {
                 // A new value is ignored when the layer has no label layer, so the property then
                 // keeps its previous value.
-                var ifl = _layer as IFeatureLayer;
+                var featureLayer = _layer as IFeatureLayer;
 
-                if (ifl.LabelLayer != null)
+                if (featureLayer.LabelLayer != null)
                 {
                     _labelproperty = value;
 
@@ -281,8 +281,8 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     {
                         // Applies only to the first label category, which is the only one
                         // LabelField creates.
-                        ifl.LabelLayer.Symbology.Categories[0].Symbolizer = _labelproperty.LabelSymbolizer;
-                        ifl.Invalidate();
+                        featureLayer.LabelLayer.Symbology.Categories[0].Symbolizer = _labelproperty.LabelSymbolizer;
+                        featureLayer.Invalidate();
                     }
                 }
             }
@@ -314,10 +314,10 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                     PointCategoryCollection pccategorys = msPointLayer.Symbology.Categories;
 
                     int i = 0;
-                    foreach (IPointCategory PlayerItem in pccategorys)
+                    foreach (IPointCategory category in pccategorys)
                     {
-                        Size lgndsymbolsize = PlayerItem.GetLegendSymbolSize();
-                        _lgnditems.Add(new LgndItem(i++, PlayerItem, lgndsymbolsize.Width,
+                        Size lgndsymbolsize = category.GetLegendSymbolSize();
+                        _lgnditems.Add(new LgndItem(i++, category, lgndsymbolsize.Width,
                                                     lgndsymbolsize.Height));
                     }
 
@@ -370,10 +370,10 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
         {
             // The handler is copied to a local so a subscriber removed on another thread cannot
             // null it between the check and the call.
-            var PropertyChanged = this.PropertyChanged;
-            if (PropertyChanged != null)
+            var handler = PropertyChanged;
+            if (handler != null)
             {
-                PropertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
 

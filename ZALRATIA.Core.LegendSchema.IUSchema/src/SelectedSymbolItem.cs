@@ -143,12 +143,12 @@ namespace ZALRATIA.Core.LegendSchema.IUSchema
                 // A fully transparent fill counts as no fill. The same rule decides the flag again
                 // when a written-back transparent colour is read later.
                 this.GeometrySymbolDefinition.UseFillColor = (fcolor.GetOpacity() != 0);
-                var pattern = pgSymbol.Patterns;
+                var patterns = pgSymbol.Patterns;
                 // Only the first pattern's UseOutline is read. With no patterns the outline counts
                 // as on.
-                if (pattern.Count > 0)
+                if (patterns.Count > 0)
                 {
-                    var pt = pattern[0];
+                    var pt = patterns[0];
                     this.GeometrySymbolDefinition.UseOutline = pt.UseOutline;
                 }
                 else
