@@ -216,13 +216,12 @@ namespace ZALRATIA.Core.LegendSchema
 
                 if (layer is IMapPolygonLayer)
                 {
-                    MapPolygonLayer type = null;
-                    type = (MapPolygonLayer)layer;
+                    MapPolygonLayer polygonLayer = (MapPolygonLayer)layer;
 
                     // The current selection symbolizer is cloned before Symbology is replaced, so
                     // the selection look survives the new scheme. The same clone is shared by
                     // every category added below.
-                    IPolygonSymbolizer m_SelectedSymbolizorClone = (IPolygonSymbolizer)type.SelectionSymbolizer.Clone();
+                    IPolygonSymbolizer selectionSymbolizerClone = (IPolygonSymbolizer)polygonLayer.SelectionSymbolizer.Clone();
 
                     PolygonScheme ps = new PolygonScheme();
                     // The classification applied to the scheme depends only on whether a unique
@@ -231,7 +230,7 @@ namespace ZALRATIA.Core.LegendSchema
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(polygonLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (IPolygonCategory category in ps.Categories)
@@ -283,19 +282,19 @@ namespace ZALRATIA.Core.LegendSchema
                         // Legend text is matched ordinal and ignoring case, so "Forest" in the XML
                         // picks up a category named "FOREST". If several generated categories
                         // share the text, only the first one is styled and added.
-                        var v = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
+                        var matches = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
 
                         // A legend item with no matching category is skipped. Because the scheme
                         // was cleared above, any generated category that no legend item names is
                         // left out of the final scheme, and its features get no category.
-                        if (v.Count() == 0) continue;
+                        if (matches.Count() == 0) continue;
 
-                        IPolygonCategory nCategory = (IPolygonCategory)v.First().CategoryObject;
+                        IPolygonCategory nCategory = (IPolygonCategory)matches.First().CategoryObject;
 
                         nCategory.Symbolizer.SetFillColor(theFillColor);
                         nCategory.Symbolizer.OutlineSymbolizer.SetFillColor(theOutlineColor);
                         nCategory.Symbolizer.OutlineSymbolizer.SetWidth(theOutlineWidth);
-                        nCategory.SelectionSymbolizer = m_SelectedSymbolizorClone;
+                        nCategory.SelectionSymbolizer = selectionSymbolizerClone;
                         // Not every polygon symbolizer has a pattern, so the outline flag is set
                         // on the first pattern only when one exists.
                         if (nCategory.Symbolizer.Patterns.Count > 0)
@@ -308,14 +307,13 @@ namespace ZALRATIA.Core.LegendSchema
                     // Symbology is replaced only once all legend items have been applied. If any
                     // step above throws, control goes to the catch and the layer keeps its
                     // previous scheme.
-                    type.Symbology = ps;
+                    polygonLayer.Symbology = ps;
                 }
                 else if (layer is IMapLineLayer)
                 {
-                    MapLineLayer type = null;
-                    type = (MapLineLayer)layer;
+                    MapLineLayer lineLayer = (MapLineLayer)layer;
 
-                    ILineSymbolizer m_SelectedSymbolizorClone = (ILineSymbolizer)type.SelectionSymbolizer.Clone();
+                    ILineSymbolizer selectionSymbolizerClone = (ILineSymbolizer)lineLayer.SelectionSymbolizer.Clone();
 
                     // Line layers follow the same clone, clear and match sequence as the polygon
                     // branch above.
@@ -323,7 +321,7 @@ namespace ZALRATIA.Core.LegendSchema
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(lineLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (ILineCategory category in ps.Categories)
@@ -361,26 +359,25 @@ namespace ZALRATIA.Core.LegendSchema
                             theOutlineColor = ColorExt.ToTransparent(theOutlineColor, 0);
                         }
 
-                        var v = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
+                        var matches = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
 
-                        if (v.Count() == 0) continue;
+                        if (matches.Count() == 0) continue;
 
-                        ILineCategory nCategory = (ILineCategory)v.First().CategoryObject;
+                        ILineCategory nCategory = (ILineCategory)matches.First().CategoryObject;
 
                         nCategory.Symbolizer.SetFillColor(theOutlineColor);
                         nCategory.Symbolizer.SetWidth(theOutlineWidth);
-                        nCategory.SelectionSymbolizer = m_SelectedSymbolizorClone;
+                        nCategory.SelectionSymbolizer = selectionSymbolizerClone;
                         ps.AddCategory(nCategory);
                     }
 
-                    type.Symbology = ps;
+                    lineLayer.Symbology = ps;
                 }
                 else if (layer is IMapPointLayer)
                 {
-                    MapPointLayer type = null;
-                    type = (MapPointLayer)layer;
+                    MapPointLayer pointLayer = (MapPointLayer)layer;
 
-                    IPointSymbolizer m_SelectedSymbolizorClone = (IPointSymbolizer)type.SelectionSymbolizer.Clone();
+                    IPointSymbolizer selectionSymbolizerClone = (IPointSymbolizer)pointLayer.SelectionSymbolizer.Clone();
 
                     // Point layers follow the same sequence. Point size and shape come from the
                     // legend item instead of a pattern outline flag.
@@ -388,7 +385,7 @@ namespace ZALRATIA.Core.LegendSchema
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(pointLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (IPointCategory category in ps.Categories)
@@ -426,11 +423,11 @@ namespace ZALRATIA.Core.LegendSchema
                             theOutlineColor = ColorExt.ToTransparent(theOutlineColor, 0);
                         }
 
-                        var v = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
+                        var matches = from c in lstCatClone where c.Name.Equals(legendText, StringComparison.OrdinalIgnoreCase) select c;
 
-                        if (v.Count() == 0) continue;
+                        if (matches.Count() == 0) continue;
 
-                        IPointCategory nCategory = (IPointCategory)v.First().CategoryObject;
+                        IPointCategory nCategory = (IPointCategory)matches.First().CategoryObject;
                         PointSymbolizer pointSymbol = (PointSymbolizer)nCategory.Symbolizer;
                         // The first symbol of the point symbolizer is assumed to be a simple
                         // symbol. Any other symbol type makes the cast throw, which ends the whole
@@ -481,7 +478,7 @@ namespace ZALRATIA.Core.LegendSchema
                         ps.AddCategory(nCategory);
                     }
 
-                    type.Symbology = ps;
+                    pointLayer.Symbology = ps;
                 }
 
                 #endregion
@@ -529,16 +526,15 @@ namespace ZALRATIA.Core.LegendSchema
 
                 if (layer is IMapPolygonLayer)
                 {
-                    MapPolygonLayer type = null;
-                    type = (MapPolygonLayer)layer;
+                    MapPolygonLayer polygonLayer = (MapPolygonLayer)layer;
 
-                    IPolygonSymbolizer m_SelectedSymbolizorClone = (IPolygonSymbolizer)type.SelectionSymbolizer.Clone();
+                    IPolygonSymbolizer selectionSymbolizerClone = (IPolygonSymbolizer)polygonLayer.SelectionSymbolizer.Clone();
 
                     PolygonScheme ps = new PolygonScheme();
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(polygonLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (IPolygonCategory category in ps.Categories)
@@ -558,11 +554,11 @@ namespace ZALRATIA.Core.LegendSchema
                         {
                             // Matching happens before any colour is converted, so an unmatched
                             // definition never has its colour strings parsed.
-                            var v = from c in lstCatClone where c.Name.Equals((lgndItemDef.LegendText), StringComparison.OrdinalIgnoreCase) select c;
+                            var matches = from c in lstCatClone where c.Name.Equals(lgndItemDef.LegendText, StringComparison.OrdinalIgnoreCase) select c;
 
-                            if (v.Count() == 0) continue;
+                            if (matches.Count() == 0) continue;
 
-                            IPolygonCategory nCategory = (IPolygonCategory)v.First().CategoryObject;
+                            IPolygonCategory nCategory = (IPolygonCategory)matches.First().CategoryObject;
 
                             Color theFillColor = Tools.ConvertHexadecimal2DrawingColor(lgndItemDef.FillColor);
                             Color theOutlineColor = Tools.ConvertHexadecimal2DrawingColor(lgndItemDef.OutlineColor);
@@ -587,7 +583,7 @@ namespace ZALRATIA.Core.LegendSchema
                             nCategory.Symbolizer.SetFillColor(theFillColor);
                             nCategory.Symbolizer.OutlineSymbolizer.SetFillColor(theOutlineColor);
                             nCategory.Symbolizer.OutlineSymbolizer.SetWidth(theOutlineWidth);
-                            nCategory.SelectionSymbolizer = m_SelectedSymbolizorClone;
+                            nCategory.SelectionSymbolizer = selectionSymbolizerClone;
                             if (nCategory.Symbolizer.Patterns.Count > 0)
                             {
                                 nCategory.Symbolizer.Patterns[0].UseOutline = useOutline;
@@ -596,20 +592,19 @@ namespace ZALRATIA.Core.LegendSchema
                         }
                     }
 
-                    type.Symbology = ps;
+                    polygonLayer.Symbology = ps;
                 }
                 else if (layer is IMapLineLayer)
                 {
-                    MapLineLayer type = null;
-                    type = (MapLineLayer)layer;
+                    MapLineLayer lineLayer = (MapLineLayer)layer;
 
-                    ILineSymbolizer m_SelectedSymbolizorClone = (ILineSymbolizer)type.SelectionSymbolizer.Clone();
+                    ILineSymbolizer selectionSymbolizerClone = (ILineSymbolizer)lineLayer.SelectionSymbolizer.Clone();
 
                     LineScheme ps = new LineScheme();
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(lineLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (ILineCategory category in ps.Categories)
@@ -626,11 +621,11 @@ namespace ZALRATIA.Core.LegendSchema
                     {
                         foreach (ZALRATIA.Core.LegendSchema.IUSchema.LgndItemDef lgndItemDef in lgndItemDefs.LgndItemDefList)
                         {
-                            var v = from c in lstCatClone where c.Name.Equals((lgndItemDef.LegendText), StringComparison.OrdinalIgnoreCase) select c;
+                            var matches = from c in lstCatClone where c.Name.Equals(lgndItemDef.LegendText, StringComparison.OrdinalIgnoreCase) select c;
 
-                            if (v.Count() == 0) continue;
+                            if (matches.Count() == 0) continue;
 
-                            ILineCategory nCategory = (ILineCategory)v.First().CategoryObject;
+                            ILineCategory nCategory = (ILineCategory)matches.First().CategoryObject;
 
                             Color theFillColor = Tools.ConvertHexadecimal2DrawingColor(lgndItemDef.FillColor);
                             Color theOutlineColor = Tools.ConvertHexadecimal2DrawingColor(lgndItemDef.OutlineColor);
@@ -655,25 +650,24 @@ namespace ZALRATIA.Core.LegendSchema
 
                             nCategory.Symbolizer.SetFillColor(theOutlineColor);
                             nCategory.Symbolizer.SetWidth(theOutlineWidth);
-                            nCategory.SelectionSymbolizer = m_SelectedSymbolizorClone;
+                            nCategory.SelectionSymbolizer = selectionSymbolizerClone;
                             ps.AddCategory(nCategory);
                         }
                     }
 
-                    type.Symbology = ps;
+                    lineLayer.Symbology = ps;
                 }
                 else if (layer is IMapPointLayer)
                 {
-                    MapPointLayer type = null;
-                    type = (MapPointLayer)layer;
+                    MapPointLayer pointLayer = (MapPointLayer)layer;
 
-                    IPointSymbolizer m_SelectedSymbolizorClone = (IPointSymbolizer)type.SelectionSymbolizer.Clone();
+                    IPointSymbolizer selectionSymbolizerClone = (IPointSymbolizer)pointLayer.SelectionSymbolizer.Clone();
 
                     PointScheme ps = new PointScheme();
                     ps.EditorSettings.ClassificationType = string.IsNullOrEmpty(uniqueFieldName) ? ClassificationType.Custom : ClassificationType.UniqueValues;
                     ps.EditorSettings.FieldName = string.IsNullOrEmpty(uniqueFieldName) ? null : uniqueFieldName;
 
-                    ps.CreateCategories(type.DataSet.DataTable);
+                    ps.CreateCategories(pointLayer.DataSet.DataTable);
 
                     int count = 0;
                     foreach (IPointCategory category in ps.Categories)
@@ -690,11 +684,11 @@ namespace ZALRATIA.Core.LegendSchema
                     {
                         foreach (ZALRATIA.Core.LegendSchema.IUSchema.LgndItemDef lgndItemDef in lgndItemDefs.LgndItemDefList)
                         {
-                            var v = from c in lstCatClone where c.Name.Equals((lgndItemDef.LegendText), StringComparison.OrdinalIgnoreCase) select c;
+                            var matches = from c in lstCatClone where c.Name.Equals(lgndItemDef.LegendText, StringComparison.OrdinalIgnoreCase) select c;
 
-                            if (v.Count() == 0) continue;
+                            if (matches.Count() == 0) continue;
 
-                            IPointCategory nCategory = (IPointCategory)v.First().CategoryObject;
+                            IPointCategory nCategory = (IPointCategory)matches.First().CategoryObject;
                             PointSymbolizer pointSymbol = (PointSymbolizer)nCategory.Symbolizer;
                             // The symbol is fetched before the colours are converted. A non-simple
                             // first symbol therefore throws before any conversion happens for this
@@ -765,7 +759,7 @@ namespace ZALRATIA.Core.LegendSchema
                         }
                     }
 
-                    type.Symbology = ps;
+                    pointLayer.Symbology = ps;
                 }
 
                 #endregion
