@@ -59,8 +59,7 @@ namespace ZALRATIA.Core.XBar.Command
         {
             // Returns a new dictionary of the controls with no command; changes to it do not reach
             // the controller's map.
-            IDictionary<int, CommandBarControl> dict = m_commandbarControlMap.Where(x => x.Value.GetCommand == null).ToDictionary(p => p.Key, p => p.Value);
-            return dict;
+            return m_commandbarControlMap.Where(x => x.Value.GetCommand == null).ToDictionary(p => p.Key, p => p.Value);
         }
         /// <summary>
         /// 增加Command控件CommandBarControl
@@ -122,14 +121,14 @@ namespace ZALRATIA.Core.XBar.Command
             {
                 if (cmd.Enabled)
                 {
-                    ITool t = cmd as ITool;
-                    if (t != null)
+                    ITool tool = cmd as ITool;
+                    if (tool != null)
                     {
                         // A tool runs only when the hook is an IMap; otherwise it is silently
                         // skipped, but check states are still updated.
                         if (m_hook is IMap)
                         {
-                            t.Execute();
+                            tool.Execute();
                         }
                         else
                         {
@@ -159,12 +158,12 @@ namespace ZALRATIA.Core.XBar.Command
             {
                 if (command.Enabled)
                 {
-                    ITool t = command as ITool;
-                    if (t != null)
+                    ITool tool = command as ITool;
+                    if (tool != null)
                     {
                         if (m_hook is IMap)
                         {
-                            t.Execute();
+                            tool.Execute();
                         }
                         else
                         {
