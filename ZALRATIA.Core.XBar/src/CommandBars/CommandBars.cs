@@ -91,14 +91,14 @@ namespace ZALRATIA.Core.XBar.CommandBars
             {
                 if (cmd.Enabled)
                 {
-                    ITool t = cmd as ITool;
-                    if (t != null)
+                    ITool tool = cmd as ITool;
+                    if (tool != null)
                     {
                         // A tool runs only against an IMap hook; no check state is updated here,
                         // unlike in CommandController.
                         if (m_hook is DotSpatial.Controls.IMap)
                         {
-                            t.Execute();
+                            tool.Execute();
                         }
                         else
                         {
@@ -123,12 +123,12 @@ namespace ZALRATIA.Core.XBar.CommandBars
             {
                 if (command.Enabled)
                 {
-                    ITool t = command as ITool;
-                    if (t != null)
+                    ITool tool = command as ITool;
+                    if (tool != null)
                     {
                         if (m_hook is DotSpatial.Controls.IMap)
                         {
-                            t.Execute();
+                            tool.Execute();
                         }
                         else
                         {
