@@ -22,7 +22,7 @@ namespace ZALRATIA.Core.XBar
             _List = GetObjectEventList(OrgMenuItem, "EventClick", typeof(ToolStripItem));
             // The handler list is read at clone time; if the original had no Click handler the
             // clone's click does nothing.
-            ReturnMenu.Click += delegate(object x, EventArgs y) { if (_List != null) _List[0].DynamicInvoke(x, y); };
+            ReturnMenu.Click += delegate(object sender, EventArgs e) { if (_List != null) _List[0].DynamicInvoke(sender, e); };
             ReturnMenu.Text = OrgMenuItem.Text;
             return ReturnMenu;
         }
@@ -35,11 +35,11 @@ namespace ZALRATIA.Core.XBar
 
             if (_PropertyInfo != null)
             {
-                object obj = _PropertyInfo.GetValue(p_Object, null);
+                object events = _PropertyInfo.GetValue(p_Object, null);
 
-                if (obj != null && obj is EventHandlerList)
+                if (events != null && events is EventHandlerList)
                 {
-                    EventHandlerList _EventHandlerList = (EventHandlerList)obj;
+                    EventHandlerList _EventHandlerList = (EventHandlerList)events;
 
                     // The event key is a private static field on the given type, e.g. "EventClick"
                     // on ToolStripItem.
@@ -47,9 +47,9 @@ namespace ZALRATIA.Core.XBar
                     // Returns null when the field or the handler entry is missing, never an empty
                     // array.
                     if (_FieldInfo == null) return null;
-                    var fld = _EventHandlerList[_FieldInfo.GetValue(p_Object)];
-                    if (fld == null) return null;
-                    return fld.GetInvocationList();
+                    var eventDelegate = _EventHandlerList[_FieldInfo.GetValue(p_Object)];
+                    if (eventDelegate == null) return null;
+                    return eventDelegate.GetInvocationList();
                 }
             }
 
