@@ -11,7 +11,7 @@ using ZALRATIA.Core.XBar.Control;
 
 namespace LANTEREL.ShpViewer.Tests
 {
-    /// <summary>Menu/toolbar dispatch through CommandBarControl and CommandController (part 002).</summary>
+    /// <summary>Menu/toolbar dispatch through CommandBarControl and CommandController.</summary>
     public class XBarTests
     {
         /// <summary>A map tool; as in the viewer, the menu item and its toolbar twin each hold their own instance.</summary>
