@@ -83,7 +83,6 @@ namespace LANTEREL.GML.Common
                     for (int i = 0; i < aStrs.Length / 2; i++)
                     {
                         var pPoint = new Point(Double.Parse(aStrs[i * 2]), Double.Parse(aStrs[i * 2 + 1]));
-                        Object missing = Type.Missing;
                         aPoints.Add(pPoint);
                     }
                     aPointCollection = aPoints;
@@ -195,13 +194,13 @@ namespace LANTEREL.GML.Common
         /// </summary>
         public static string GetFeatureName(IMapLayer Layer)
         {
-            string path = "";
+            string name = "";
             IFeatureLayer pFeatureLayer = (IFeatureLayer)Layer;
 
-            path = Layer.LegendText;
-            path = Layer.DataSet.Name;
+            name = Layer.LegendText;
+            name = Layer.DataSet.Name;
 
-            return path;
+            return name;
         }
 
         /// <summary>
