@@ -40,7 +40,7 @@ namespace LANTEREL.GML.Export
                 if (columns[i].ColumnName.Equals("SEC_CON"))
                 {
                     String strTem = columns[i].DataType.ToString();
-                    String strOrTem = ((DataColumn)(Field)columns[i]).DataType.ToString();
+                    String strOrTem = ((Field)columns[i]).DataType.ToString();
                     int intTem = ((Field)columns[i]).Length;
                     Field tem = (Field)columns[i];
                 }
@@ -127,11 +127,9 @@ namespace LANTEREL.GML.Export
             FeatureSet pFeatureSet = new FeatureSet();
             if (IsConvert)
             {
-                DotSpatial.Projections.ProjectionInfo tProjectionInfo = new DotSpatial.Projections.ProjectionInfo();
-
-                tProjectionInfo = DotSpatial.Projections.KnownCoordinateSystems.Projected.World.WebMercator;
+                DotSpatial.Projections.ProjectionInfo tProjectionInfo = DotSpatial.Projections.KnownCoordinateSystems.Projected.World.WebMercator;
                 pFeatureSet.CopyFeatures(sFeatureSet, true);
-                pFeatureSet.Projection = ((IReproject)sFeatureSet).Projection;
+                pFeatureSet.Projection = sFeatureSet.Projection;
                 pFeatureSet.Reproject(tProjectionInfo);
 
                 return pFeatureSet.Features;
@@ -181,15 +179,15 @@ namespace LANTEREL.GML.Export
         {
             for (int i = 0; i < geometry.NumGeometries ; i++)
             {
-                var ageo = geometry.GetBasicGeometryN(i);
-                var pace = ageo as IPoint;
+                var partGeo = geometry.GetBasicGeometryN(i);
+                var pPoint = partGeo as IPoint;
 
                 AXmlTextWriter.WriteStartElement("gml:pointProperty");
                 AXmlTextWriter.WriteStartElement("gml:Point");
 
                 AXmlTextWriter.WriteAttributeString("srsDimension", "2");
                 AXmlTextWriter.WriteStartElement("gml:pos");
-                AXmlTextWriter.WriteString(pace.X.ToString(CultureInfo.InvariantCulture) + " " + pace.Y.ToString(CultureInfo.InvariantCulture));
+                AXmlTextWriter.WriteString(pPoint.X.ToString(CultureInfo.InvariantCulture) + " " + pPoint.Y.ToString(CultureInfo.InvariantCulture));
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();
                 AXmlTextWriter.WriteEndElement();
