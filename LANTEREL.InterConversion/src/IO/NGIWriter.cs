@@ -48,24 +48,21 @@ namespace LANTEREL.InterConversion.IO
                 using (ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default))
                     foreach (NGILayer ngiLayer in ngiLayers.Layers.Values)
                     {
-                        NGILayer writeLayer = (NGILayer)ngiLayer;
-                        this.WriteLayer(ngiStreamWriter, writeLayer);
+                        this.WriteLayer(ngiStreamWriter, ngiLayer);
                     }
             }
             else
             {
                 foreach (NGILayer ngiLayer in ngiLayers.Layers.Values)
                 {
-                    NGILayer writeLayer = (NGILayer)ngiLayer;
-                    
                     // The layer name read from the file becomes part of the path, so a name such
                     // as "..\x" could point outside the output folder.
-                    string ngiPath = Path.Combine(ngiSavePath, writeLayer.Name) + ".ngi";
+                    string ngiPath = Path.Combine(ngiSavePath, ngiLayer.Name) + ".ngi";
                     // This check must run before the StreamWriter is created, or a file outside
                     // the folder would already have been created or truncated.
-                    EnsureInsideDirectory(ngiSavePath, ngiPath, writeLayer.Name);
+                    EnsureInsideDirectory(ngiSavePath, ngiPath, ngiLayer.Name);
                     using (ngiStreamWriter = new StreamWriter(ngiPath, false, Encoding.Default))
-                        this.WriteLayer(ngiStreamWriter, writeLayer);
+                        this.WriteLayer(ngiStreamWriter, ngiLayer);
                 }
             }
         }
