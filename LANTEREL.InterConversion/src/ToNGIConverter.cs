@@ -185,7 +185,7 @@ namespace LANTEREL.InterConversion
                     ngiLayer.Mask = new string[] { "MULTIPOLYGON", "POLYGON" };
                     break;
             }
-            ngiLayer.Dimension = 2;
+            ngiLayer.Dimension = Const.NGISpatialDimension.DIM2;
             ngiLayer.Bound.MinX = aoLayer.Extent.Minimum.X;
             ngiLayer.Bound.MinY = aoLayer.Extent.Minimum.Y;
             ngiLayer.Bound.MaxX = aoLayer.Extent.Maximum.X;
@@ -518,14 +518,14 @@ namespace LANTEREL.InterConversion
                         int idx = -1;
                         string fieldName = baseField.FieldName;
 
-                        int i2 = 0;
+                        int j = 0;
                         // Values are looked up by the original column name, not the alias, because
                         // the feature's fields carry source names.
-                        while (idx == -1 && i2 < aoFeature.Fields.Count)
+                        while (idx == -1 && j < aoFeature.Fields.Count)
                         {
-                            if (aoFeature.Fields[i2].Name == fieldName)
-                                idx = i2;
-                            i2++;
+                            if (aoFeature.Fields[j].Name == fieldName)
+                                idx = j;
+                            j++;
                         }
 
                         object value = "";
