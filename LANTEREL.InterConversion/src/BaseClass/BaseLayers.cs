@@ -33,10 +33,10 @@ namespace LANTEREL.InterConversion.BaseClass
         {
             for (int i = 0; i < _layerList.Count; i++)
             {
-                BaseLayer aoLayer = _layerList[i];
-                string fcName = aoLayer.LayerName;
-                string fcAlias = aoLayer.LayerAlias;
-                if (layerName == fcName || layerName == fcAlias) return aoLayer;
+                BaseLayer baseLayer = _layerList[i];
+                string fcName = baseLayer.LayerName;
+                string fcAlias = baseLayer.LayerAlias;
+                if (layerName == fcName || layerName == fcAlias) return baseLayer;
             }
             return null;
         }
