@@ -3,7 +3,7 @@ namespace LANTEREL.InterConversion.Const
     public static class NGISpatialType
     {
         /// <summary>
-        /// Geometry type names as they appear in the format text; no comparison in the code shown
+        /// Geometry type names as they appear in the format text; no comparison in this library
         /// changes their case.
         /// </summary>
         public const string TEXT = "TEXT";
