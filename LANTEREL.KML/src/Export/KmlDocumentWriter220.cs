@@ -68,18 +68,15 @@ namespace LANTEREL.KML.Export
                 WriteStyleElement(AXmlTextWriter, LayerList);
                 WriteSchema(AXmlTextWriter, LayerList);
 
-                ZALRATIA.Core.LegendSchema.IUSchema.MapLayer aMapLayer;
                 //레이어별
                 foreach (ZALRATIA.Core.LegendSchema.IUSchema.MapLayer maplayer in LayerList)
                 {
-                    aMapLayer = maplayer;
-
                     // srcProjectionInfo 
-                    SrcProjectionInfo = ((IReproject)aMapLayer.Layer).Projection;
+                    SrcProjectionInfo = ((IReproject)maplayer.Layer).Projection;
 
                     AXmlTextWriter.WriteStartElement("Folder");// Layer start
-                    WriteNameAndDescriptionElement(AXmlTextWriter, aMapLayer);
-                    WriteFeatureElement(AXmlTextWriter, aMapLayer, nameField, DescField);
+                    WriteNameAndDescriptionElement(AXmlTextWriter, maplayer);
+                    WriteFeatureElement(AXmlTextWriter, maplayer, nameField, DescField);
                     AXmlTextWriter.WriteEndElement();// Layer end
                 }
                 AXmlTextWriter.WriteEndElement();
@@ -681,7 +678,7 @@ namespace LANTEREL.KML.Export
         {            
             for (int nCount = 0; nCount < geometry.NumGeometries; ++nCount)
             {
-                IBasicGeometry basicGeom = (IBasicGeometry)geometry.GetBasicGeometryN(nCount);
+                IBasicGeometry basicGeom = geometry.GetBasicGeometryN(nCount);
                 // The "as" cast yields null for a part that is not an IPoint, and the Z read below
                 // would then throw.
                 IPoint geom = basicGeom as IPoint;                
