@@ -771,8 +771,8 @@ namespace LANTEREL.KML.Export
             IBasicPolygon basicGeometry = null;
             IList<Coordinate> coords = null;
             IList<IBasicLineString> listHoles = null;
-            IBasicLineString geom2 = null;
-            IList<Coordinate> coords2 = null;
+            IBasicLineString hole = null;
+            IList<Coordinate> holeCoords = null;
 
             if (geometry.NumGeometries == 1)
             {
@@ -798,13 +798,13 @@ namespace LANTEREL.KML.Export
                 listHoles = basicGeometry.Holes.ToList<IBasicLineString>();
                 for (int i = 0; i < listHoles.Count; ++i)
                 {
-                    geom2 = listHoles[i];
-                    coords2 = geom2.Coordinates;
+                    hole = listHoles[i];
+                    holeCoords = hole.Coordinates;
 
                     AXmlTextWriter.WriteStartElement("innerBoundaryIs");
                     AXmlTextWriter.WriteStartElement("LinearRing");
                     AXmlTextWriter.WriteStartElement("coordinates");
-                    KmlCommon.ConcatenateCoordsWithDelimeter(AXmlTextWriter, SrcProjectionInfo, coords2, ",", System.Environment.NewLine);
+                    KmlCommon.ConcatenateCoordsWithDelimeter(AXmlTextWriter, SrcProjectionInfo, holeCoords, ",", System.Environment.NewLine);
                     AXmlTextWriter.WriteEndElement();
                     AXmlTextWriter.WriteEndElement();
                     AXmlTextWriter.WriteEndElement();
@@ -835,13 +835,13 @@ namespace LANTEREL.KML.Export
                     listHoles = basicGeometry.Holes.ToList<IBasicLineString>();
                     for (int i = 0; i < listHoles.Count; ++i)
                     {
-                        geom2 = listHoles[i];
-                        coords2 = geom2.Coordinates;
+                        hole = listHoles[i];
+                        holeCoords = hole.Coordinates;
                         
                         AXmlTextWriter.WriteStartElement("innerBoundaryIs");
                         AXmlTextWriter.WriteStartElement("LinearRing");
                         AXmlTextWriter.WriteStartElement("coordinates");
-                        KmlCommon.ConcatenateCoordsWithDelimeter(AXmlTextWriter, SrcProjectionInfo, coords2, ",", System.Environment.NewLine);
+                        KmlCommon.ConcatenateCoordsWithDelimeter(AXmlTextWriter, SrcProjectionInfo, holeCoords, ",", System.Environment.NewLine);
                         AXmlTextWriter.WriteEndElement();
                         AXmlTextWriter.WriteEndElement();
                         AXmlTextWriter.WriteEndElement();
