@@ -18,7 +18,7 @@ using Geometry = NetTopologySuite.Geometries.Geometry;
 namespace LANTEREL.ShpViewer.Tests
 {
     /// <summary>
-    /// Part 006 on a 400x400 map showing x 0..50, y -20..30 (8 pixels per map unit, pixel (x, y) = map (x/8, 30 - y/8)).
+    /// LANTEREL.UIComponent on a 400x400 map showing x 0..50, y -20..30 (8 pixels per map unit, pixel (x, y) = map (x/8, 30 - y/8)).
     /// The "parcels" layer holds three 10x10 squares at x 0, 20 and 40 named alpha, beta, alps.
     /// </summary>
     public class UIComponentTests
