@@ -238,7 +238,7 @@ namespace LANTEREL.ShpViewer
                     case (int)CCCVietItem.LEGEND_LIST_ON_OFF_VIET:
                         //화면 랜더링 금지
                         uxMap.IsBusy = true;//화면 랜더링금지
-                        ( ( IGroup ) uxMap.MapFrame ).SuspendEvents ();//프레임 처리 이벤트 금지
+                        uxMap.MapFrame.SuspendEvents ();//프레임 처리 이벤트 금지
                         try
                         {
                             //레전드 창 표시형태 변경 수행
@@ -253,7 +253,7 @@ namespace LANTEREL.ShpViewer
                         }
                         finally
                         {
-                            ( ( IGroup ) uxMap.MapFrame ).ResumeEvents ();
+                            uxMap.MapFrame.ResumeEvents ();
                             uxMap.IsBusy = false;//화면 랜더링 상태 해제
                         }
 						break;
@@ -502,7 +502,7 @@ namespace LANTEREL.ShpViewer
 		{
 			//화면 랜더링 금지
 			uxMap.IsBusy = true;
-			( ( IGroup ) uxMap.MapFrame ).SuspendEvents ();//프레임 처리 이벤트 금지
+			uxMap.MapFrame.SuspendEvents ();//프레임 처리 이벤트 금지
 
 			try
 			{
@@ -515,7 +515,7 @@ namespace LANTEREL.ShpViewer
 			}
 			finally
 			{
-				( ( IGroup ) uxMap.MapFrame ).ResumeEvents ();
+				uxMap.MapFrame.ResumeEvents ();
 				uxMap.IsBusy = false;//화면 랜더링 상태 해제
 			}
 		}//buttonLegendClose_Click
@@ -531,7 +531,7 @@ namespace LANTEREL.ShpViewer
 		{
 			//화면 랜더링 금지
 			uxMap.IsBusy = true;
-			( ( IGroup ) uxMap.MapFrame ).SuspendEvents ();//프레임 처리 이벤트 금지
+			uxMap.MapFrame.SuspendEvents ();//프레임 처리 이벤트 금지
 
 			try
 			{
@@ -544,7 +544,7 @@ namespace LANTEREL.ShpViewer
 			}
 			finally
 			{
-				( ( IGroup ) uxMap.MapFrame ).ResumeEvents ();
+				uxMap.MapFrame.ResumeEvents ();
 				uxMap.IsBusy = false;//화면 랜더링 상태 해제
 			}
 		}
@@ -995,8 +995,8 @@ namespace LANTEREL.ShpViewer
 					{
 						LabelDef lDef = new LabelDef ();
 						lDef.LabelField = xNode.Attributes[ "LabelField" ].Value;
-						lDef.FontColor = xNode.Attributes[ "FontColor" ].Value; ;
-						lDef.FontName = xNode.Attributes[ "FontName" ].Value; ;
+						lDef.FontColor = xNode.Attributes[ "FontColor" ].Value;
+						lDef.FontName = xNode.Attributes[ "FontName" ].Value;
 						lDef.IsBold = bool.Parse ( xNode.Attributes[ "IsBold" ].Value );
 						lDef.TextSize = float.Parse ( xNode.Attributes[ "TextSize" ].Value );
 						nLc.LabelDef = lDef;
@@ -1203,7 +1203,7 @@ namespace LANTEREL.ShpViewer
 					dd.AsEnumerable<IMapLayer> ().ToList ().ForEach ( x => orderByLayerList.Add ( new OrderByLayer ( x ) ) );
 					orderByLayerList.ForEach ( x =>
 					{
-    					((IMapLayer)x.Layer).IsSelected = false;
+    					x.Layer.IsSelected = false;
 						// A layer takes its order index from the code-table entry whose CdName or
 						// Alias matches its legend text, ignoring case. If several entries match,
 						// the last one applied wins. A layer with no match keeps the index it was
@@ -1270,7 +1270,6 @@ namespace LANTEREL.ShpViewer
 				FeatureSet featureSet;
 				foreach ( IMapLayer mapLayer in uxMap.Layers )
 				{
-					featureSet = new FeatureSet ();
 					// Each existing layer's data set is given the newly chosen projection, so all
 					// layers share the map projection.
 					featureSet = ( FeatureSet ) mapLayer.DataSet;

@@ -298,30 +298,26 @@ namespace LANTEREL.ShpViewer.BizForms
 				{
 					// The cast to IFeatureSet relies on the load step listing only
 					// IMapFeatureLayer layers.
-					pVectorFeatureSet = (IFeatureSet)((ILayer) pMapLayer).DataSet;
-					m_TotalFeatureCount += ((IAttributeSource) pVectorFeatureSet).NumRows();
+					pVectorFeatureSet = (IFeatureSet)pMapLayer.DataSet;
+					m_TotalFeatureCount += pVectorFeatureSet.NumRows();
 				}
 
 				// The version is fixed here, which is why the version group is hidden on load.
 				GmlVersion gmlVersion = GmlVersion.GML212;
 
-				IList<IMapLayer> tempList = new List<IMapLayer>();
-
 				GmlExporter pGmlExporter = GmlExporterFactory.CreateExporter(gmlVersion);
 				pGmlExporter.OnCurrentProcessStatus += new GmlExporter.ProcessEventHandler(pGmlExporter_OnCurrentProcessStatus);
-
-				tempList = m_pSelectedLayerNameList;
 
 				// The merge box is hidden and unchecked on load, so this normally takes the
 				// MultiExport path into a folder. A false answer (a writer that caught its own
 				// error) counts as a failure.
 				if (this.chkMergeFile.Checked)
 				{
-					m_bFailed = !pGmlExporter.Export(tempList, m_sFilePath);
+					m_bFailed = !pGmlExporter.Export(m_pSelectedLayerNameList, m_sFilePath);
 				}
 				else
 				{
-					m_bFailed = !pGmlExporter.MultiExport(tempList, m_sFilePath);
+					m_bFailed = !pGmlExporter.MultiExport(m_pSelectedLayerNameList, m_sFilePath);
 				}
 
 				pGmlExporter.OnCurrentProcessStatus -= new GmlExporter.ProcessEventHandler(pGmlExporter_OnCurrentProcessStatus);

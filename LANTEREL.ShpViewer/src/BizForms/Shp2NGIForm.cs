@@ -265,22 +265,18 @@ namespace LANTEREL.ShpViewer.BizForms
         {
             try
             {
-                IList<IMapLayer> featureLayers = new List<IMapLayer>();
-
                 ToNGIConverter pConverter = new ToNGIConverter();
                 pConverter.OnCurrentProcessStatus += new ToNGIConverter.ProcessEventHandler(pConverter_OnCurrentProcessStatus);
-
-                featureLayers = m_pSelectedLayerNameList;
 
                 // chkMergeFile is hidden and unchecked at load, so in practice the per-layer
                 // branch runs with false.
                 if (chkMergeFile.Checked == true)
                 {
-                    pConverter.ConvertAOLayersToNGI(featureLayers, m_sFilePath, true);
+                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerNameList, m_sFilePath, true);
                 }
                 else
                 {
-                    pConverter.ConvertAOLayersToNGI(featureLayers, m_sFilePath, false);
+                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerNameList, m_sFilePath, false);
                 }
                 // Detaching the handler stops a finished converter from calling back into this
                 // form. It is skipped if the conversion throws.

@@ -109,9 +109,7 @@ namespace LANTEREL.ShpViewer.Handler
         /// </summary>
         public virtual CommandBarControl FindControl(int id)
         {
-            CommandBarControl findCommandBarControl = null;
-            findCommandBarControl = m_commandController.GetCommandControl(id);
-            return findCommandBarControl;
+            return m_commandController.GetCommandControl(id);
         }
 
 
@@ -671,7 +669,7 @@ namespace LANTEREL.ShpViewer.Handler
 
                     // Every item must be a MapLayer. Any other item type makes the cast throw, which
                     // ends up in the catch below and leaves the width unchanged.
-                    foreach (MapLayer layer in ((ToolStripComboBox)sender).Items)
+                    foreach (MapLayer layer in comboBox.Items)
                     {
                         s = layer.LayerAliasName;
                         // MeasureString returns a float width. Casting truncates it, so the result can
