@@ -1121,7 +1121,7 @@ namespace LANTEREL.ShpViewer
 					projectionInfo = uxMap.Projection;
 				}
 
-				MapLayerCollection dd = new MapLayerCollection();
+				MapLayerCollection openedLayers = new MapLayerCollection();
 
 				#region 전체 SHP 파일 처리
 				foreach ( string source in dialog.FileNames )
@@ -1133,7 +1133,7 @@ namespace LANTEREL.ShpViewer
 						continue;
 					}
 					//같은 파일을 두번 로드 하지 않도록 수정
-					if ( ( dd.AsEnumerable<IMapLayer> ().Where ( x => ( ( IFeatureSet ) x.DataSet ).Filename.Equals ( source, StringComparison.CurrentCultureIgnoreCase ) ).Count () > 0 ) ||
+					if ( ( openedLayers.AsEnumerable<IMapLayer> ().Where ( x => ( ( IFeatureSet ) x.DataSet ).Filename.Equals ( source, StringComparison.CurrentCultureIgnoreCase ) ).Count () > 0 ) ||
 						( uxMap.Layers.AsEnumerable<IMapLayer> ().Where ( x => ( ( IFeatureSet ) x.DataSet ).Filename.Equals ( source, StringComparison.CurrentCultureIgnoreCase ) ).Count () > 0 ) )
 					{
 						MessageBox.Show ( string.Format ( "{0} 파일과 동일한 파일을 로드할 수 없습니다.", source ), "Shape파일 추가", MessageBoxButtons.OK, MessageBoxIcon.Asterisk );
@@ -1188,19 +1188,19 @@ namespace LANTEREL.ShpViewer
 						featureSet.Projection = projectionInfo;
 					}
 
-					dd.Add ( featureSet );
+					openedLayers.Add ( featureSet );
 					// Code-table visibility, labels and legend classes are applied to each layer
 					// as it is added, before any sorting.
-					ChangeLayerPropertyAdded ( dd[dd.Count - 1] );
+					ChangeLayerPropertyAdded ( openedLayers[openedLayers.Count - 1] );
 				}//foreach종료
 				#endregion
 
-				if(dd.Count > 0)
+				if(openedLayers.Count > 0)
 				{
 					List<OrderByLayer> orderByLayerList = new List<OrderByLayer> ();
 
 					//레이어 집계
-					dd.AsEnumerable<IMapLayer> ().ToList ().ForEach ( x => orderByLayerList.Add ( new OrderByLayer ( x ) ) );
+					openedLayers.AsEnumerable<IMapLayer> ().ToList ().ForEach ( x => orderByLayerList.Add ( new OrderByLayer ( x ) ) );
 					orderByLayerList.ForEach ( x =>
 					{
     					x.Layer.IsSelected = false;

@@ -27,7 +27,7 @@ namespace LANTEREL.ShpViewer.BizForms
 
 		#region 전역변수
 		private IList<MapLayer> m_MapLayers = null;
-		private IList<IMapLayer> m_pSelectedLayerNameList = new List<IMapLayer>();
+		private IList<IMapLayer> m_pSelectedLayerList = new List<IMapLayer>();
 		private Thread m_pThread = null;
 		private string m_sFilePath = "";
 		private int m_CompleteCount = 0;
@@ -243,14 +243,14 @@ namespace LANTEREL.ShpViewer.BizForms
 
 				// A fresh list is built per run, so the worker never shares a list with an earlier
 				// run.
-				m_pSelectedLayerNameList = new List<IMapLayer>();
+				m_pSelectedLayerList = new List<IMapLayer>();
 
 				for (int i = 0; i < lvTarget.Items.Count; i++)
 				{
 					ListViewItem item = lvTarget.Items[i];
 					IMapLayer pMapLayer = (IMapLayer)item.Tag;
 
-					m_pSelectedLayerNameList.Add(pMapLayer);
+					m_pSelectedLayerList.Add(pMapLayer);
 				}
 
 				// Inputs are disabled so the target list and path cannot change while the worker
@@ -294,7 +294,7 @@ namespace LANTEREL.ShpViewer.BizForms
 				m_CompleteCount = 0;
 
 				IFeatureSet pVectorFeatureSet;
-				foreach (IMapLayer pMapLayer in m_pSelectedLayerNameList)
+				foreach (IMapLayer pMapLayer in m_pSelectedLayerList)
 				{
 					// The cast to IFeatureSet relies on the load step listing only
 					// IMapFeatureLayer layers.
@@ -313,11 +313,11 @@ namespace LANTEREL.ShpViewer.BizForms
 				// error) counts as a failure.
 				if (this.chkMergeFile.Checked)
 				{
-					m_bFailed = !pGmlExporter.Export(m_pSelectedLayerNameList, m_sFilePath);
+					m_bFailed = !pGmlExporter.Export(m_pSelectedLayerList, m_sFilePath);
 				}
 				else
 				{
-					m_bFailed = !pGmlExporter.MultiExport(m_pSelectedLayerNameList, m_sFilePath);
+					m_bFailed = !pGmlExporter.MultiExport(m_pSelectedLayerList, m_sFilePath);
 				}
 
 				pGmlExporter.OnCurrentProcessStatus -= new GmlExporter.ProcessEventHandler(pGmlExporter_OnCurrentProcessStatus);

@@ -19,7 +19,7 @@ namespace LANTEREL.ShpViewer.BizForms
         /// </summary>
         private static readonly log4net.ILog log = log4net.LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
         private IList<MapLayer> m_MapLayers = null;
-        private IList<IMapLayer> m_pSelectedLayerNameList = new List<IMapLayer>();
+        private IList<IMapLayer> m_pSelectedLayerList = new List<IMapLayer>();
         private System.Threading.Thread m_pThread = null;
         private string m_sFilePath = "";
         private int m_CompleteCount = 0;
@@ -221,7 +221,7 @@ namespace LANTEREL.ShpViewer.BizForms
 
                 m_sFilePath = txtFolderPath.Text;
                 //foreach extracts layer name from listView into list
-                m_pSelectedLayerNameList = new List<IMapLayer>();
+                m_pSelectedLayerList = new List<IMapLayer>();
                 // Target rows are in the order they were checked, and layers are passed to the
                 // converter in that order.
                 for (int i = 0; i < lvTarget.Items.Count; i++)
@@ -231,7 +231,7 @@ namespace LANTEREL.ShpViewer.BizForms
                     // filled.
                     IMapLayer pLayer = (IMapLayer)lvItem.Tag;
 
-                    m_pSelectedLayerNameList.Add(pLayer);
+                    m_pSelectedLayerList.Add(pLayer);
                 }
                 // These controls stay disabled until timerControl_Tick sees that the thread has
                 // ended. This prevents a second conversion and a change of selection during a run.
@@ -272,11 +272,11 @@ namespace LANTEREL.ShpViewer.BizForms
                 // branch runs with false.
                 if (chkMergeFile.Checked == true)
                 {
-                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerNameList, m_sFilePath, true);
+                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerList, m_sFilePath, true);
                 }
                 else
                 {
-                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerNameList, m_sFilePath, false);
+                    pConverter.ConvertAOLayersToNGI(m_pSelectedLayerList, m_sFilePath, false);
                 }
                 // Detaching the handler stops a finished converter from calling back into this
                 // form. It is skipped if the conversion throws.
@@ -300,11 +300,11 @@ namespace LANTEREL.ShpViewer.BizForms
             // Multiplying before dividing keeps integer precision: 45 of 180 gives 4500 / 180 =
             // 25, while 45 / 180 * 100 would give 0. The clamp keeps the value within the progress
             // bar's default range of 0 to 100.
-            int ctnt = (count * 100) / totalCount;
-            if (ctnt > 100)
-                ctnt = 100;
+            int nPercent = (count * 100) / totalCount;
+            if (nPercent > 100)
+                nPercent = 100;
 
-            SetProgressValue(ctnt);
+            SetProgressValue(nPercent);
         }
 
         private void SetStatusLabel(string value)
