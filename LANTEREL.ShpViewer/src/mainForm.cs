@@ -234,8 +234,8 @@ namespace LANTEREL.ShpViewer
 				#region 사용자 정의 컨트롤 이벤트 수행부
 				switch ( id )
 				{
-					case ( int ) CCCListItem.LEGEND_LIST_ON_OFF:
-                    case (int)CCCVietItem.LEGEND_LIST_ON_OFF_VIET:
+					case ( int ) MainFormCommand.LEGEND_LIST_ON_OFF:
+                    case (int)MainFormToolCommand.LEGEND_LIST_ON_OFF_TOOL:
                         //화면 랜더링 금지
                         uxMap.IsBusy = true;//화면 랜더링금지
                         uxMap.MapFrame.SuspendEvents ();//프레임 처리 이벤트 금지
@@ -258,10 +258,10 @@ namespace LANTEREL.ShpViewer
                         }
 						break;
 
-                    case (int)CCCListItem.ATTRIBUTE:
-                    case (int)CCCVietItem.ATTRIBUTE_VIET:
+                    case (int)MainFormCommand.ATTRIBUTE:
+                    case (int)MainFormToolCommand.ATTRIBUTE_TOOL:
 
-                        CommandBarControl aCommandBarCTL = m_axCommandBarsHandler.FindControl((int)CCCListItem.ANENUM);
+                        CommandBarControl aCommandBarCTL = m_axCommandBarsHandler.FindControl((int)MainFormCommand.SELECT_LAYER_COMBO);
 						if ( aCommandBarCTL != null )
 						{
 							ToolStripComboBox aCB = aCommandBarCTL.GetToolStripComboBox();
@@ -273,8 +273,8 @@ namespace LANTEREL.ShpViewer
 						break;
 
 					#region 포멧변환
-					case (int)CCCListItem.SHP2NGI:
-                    case (int)CCCVietItem.SHP2NGI_VIET:
+					case (int)MainFormCommand.SHP2NGI:
+                    case (int)MainFormToolCommand.SHP2NGI_TOOL:
 						// The pan tool is run before any conversion dialog opens, so the map is left
 						// in pan mode, with no other map tool active behind the modal form.
 						InitializeCurrentTool2SelectTool ( false );
@@ -286,8 +286,8 @@ namespace LANTEREL.ShpViewer
 							shpToNgiForm.ShowDialog ();
 						}
 						break;
-					case (int)CCCListItem.SHP2GML:
-                    case (int)CCCVietItem.SHP2GML_VIET:
+					case (int)MainFormCommand.SHP2GML:
+                    case (int)MainFormToolCommand.SHP2GML_TOOL:
 						InitializeCurrentTool2SelectTool ( false );
 						if ( m_legendList != null )
 						{
@@ -297,8 +297,8 @@ namespace LANTEREL.ShpViewer
 							shpToGmlForm.ShowDialog ();
 						}
 						break;
-					case (int)CCCListItem.SHP2KML:
-                    case (int)CCCVietItem.SHP2KML_VIET:
+					case (int)MainFormCommand.SHP2KML:
+                    case (int)MainFormToolCommand.SHP2KML_TOOL:
 						InitializeCurrentTool2SelectTool ( false );
 						if ( m_legendList != null )
 						{
@@ -309,8 +309,8 @@ namespace LANTEREL.ShpViewer
 						}
 						break;
 					#endregion 포멧변환
-					case ( int ) CCCListItem.SET_SELECTED_FEATURE_SYMBOL:
-                    case ( int ) CCCVietItem.SET_SELECTED_FEATURE_SYMBOL_VIET:
+					case ( int ) MainFormCommand.SET_SELECTED_FEATURE_SYMBOL:
+                    case ( int ) MainFormToolCommand.SET_SELECTED_FEATURE_SYMBOL_TOOL:
 						SelectedColorPickerDialog ColorPickerDialog = new SelectedColorPickerDialog ();
 						// The current selection symbol is copied into a property object for
 						// editing. It is written back only when the dialog returns true, so Cancel
@@ -344,12 +344,12 @@ namespace LANTEREL.ShpViewer
 							m_legendList.ApplySelectedSymbol ();
 						}
 						break;
-					case ( int ) CCCListItem.EXIT:
-					case ( int ) CCCVietItem.EXIT_VIET:
+					case ( int ) MainFormCommand.EXIT:
+					case ( int ) MainFormToolCommand.EXIT_TOOL:
 						this.Close ();
 						break;
-					case ( int ) CCCListItem.NEW_JOB:
-					case ( int ) CCCVietItem.NEW_JOB_VIET:
+					case ( int ) MainFormCommand.NEW_JOB:
+					case ( int ) MainFormToolCommand.NEW_JOB_TOOL:
 						if ( MessageBox.Show ( "새로운 작업을 수행하시겠습니까?", "", MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk ) == DialogResult.OK )
 						{
 							InitializeCurrentTool2SelectTool ( false );
@@ -361,25 +361,25 @@ namespace LANTEREL.ShpViewer
 							uxMap.ResetBuffer ();
 						}
 						break;
-					case ( int ) CCCListItem.SETTINGS_OPEN:
-					case ( int ) CCCVietItem.SETTINGS_OPEN_VIET:
+					case ( int ) MainFormCommand.SETTINGS_OPEN:
+					case ( int ) MainFormToolCommand.SETTINGS_OPEN_TOOL:
 						LoadViewEnvironmentLayers ();
 						break;
-					case ( int ) CCCListItem.ADD_LAYER:
-					case ( int ) CCCVietItem.ADD_LAYER_VIET:
+					case ( int ) MainFormCommand.ADD_LAYER:
+					case ( int ) MainFormToolCommand.ADD_LAYER_TOOL:
 						AddUserLayers ();
 						break;
-					case ( int ) CCCListItem.SETTINGS_SAVE:
-					case ( int ) CCCVietItem.SETTINGS_SAVE_VIET:
+					case ( int ) MainFormCommand.SETTINGS_SAVE:
+					case ( int ) MainFormToolCommand.SETTINGS_SAVE_TOOL:
 						SaveViewEnvironmentLayers ();
 						break;
 
-					case ( int ) CCCListItem.REFRESH_LAYER:
-					case ( int ) CCCVietItem.REFRESH_LAYER_VIET:
+					case ( int ) MainFormCommand.REFRESH_LAYER:
+					case ( int ) MainFormToolCommand.REFRESH_LAYER_TOOL:
 						m_legendList_OnChangeLayerList ( null );
 						break;
-					case ( int ) CCCListItem.HELP_CONTENTS:
-                    case ( int ) CCCVietItem.HELP_CONTENTS_VIET:
+					case ( int ) MainFormCommand.HELP_CONTENTS:
+                    case ( int ) MainFormToolCommand.HELP_CONTENTS_TOOL:
 						string helpPath = Path.Combine ( System.AppDomain.CurrentDomain.BaseDirectory, "Help", "ngiihelp.pdf" );
 						Process process = Process.Start ( helpPath );
 
@@ -392,8 +392,8 @@ namespace LANTEREL.ShpViewer
 						}
 						SetForegroundWindow ( iptr );
 						break;
-					case ( int ) CCCListItem.HELP_ABOUT:
-					case ( int ) CCCVietItem.HELP_ABOUT_VIET:
+					case ( int ) MainFormCommand.HELP_ABOUT:
+					case ( int ) MainFormToolCommand.HELP_ABOUT_TOOL:
 						appInfoForm aifForm = new appInfoForm ();
 						aifForm.ShowDialog ( this );
 						break;
@@ -564,7 +564,7 @@ namespace LANTEREL.ShpViewer
 				{
 					m_aTableForm.Close ();
 					m_aTableForm = null;
-					CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) CCCListItem.ATTRIBUTE );
+					CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) MainFormCommand.ATTRIBUTE );
 					if ( tableButton != null )
 					{
 						tableButton.IsChecked = false;
@@ -598,7 +598,7 @@ namespace LANTEREL.ShpViewer
 						{
 							m_aTableForm.Close ();
 							m_aTableForm = null;
-							CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) CCCListItem.ATTRIBUTE );
+							CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) MainFormCommand.ATTRIBUTE );
 							if ( tableButton != null )
 							{
 								tableButton.IsChecked = false;
@@ -653,7 +653,7 @@ namespace LANTEREL.ShpViewer
 					// bound.
 					aTablePane.FeatureLayer = ( pLayer is IFeatureLayer ) ? ( IFeatureLayer ) pLayer : null;
 				}
-				CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) CCCListItem.ATTRIBUTE );
+				CommandBarControl tableButton = m_axCommandBarsHandler.FindControl ( ( int ) MainFormCommand.ATTRIBUTE );
 				if ( tableButton != null )
 				{
 					tableButton.IsChecked = aTablePane.HiddenOrClosed;
@@ -682,7 +682,7 @@ namespace LANTEREL.ShpViewer
 		{
 			try
 			{
-				CommandBarControl aCommandBarCTL = m_axCommandBarsHandler.FindControl ( ( int ) CCCListItem.ANENUM );
+				CommandBarControl aCommandBarCTL = m_axCommandBarsHandler.FindControl ( ( int ) MainFormCommand.SELECT_LAYER_COMBO );
 				if ( aCommandBarCTL != null )
 				{
 					ToolStripComboBox aCB = aCommandBarCTL.GetToolStripComboBox ();
@@ -1469,17 +1469,17 @@ namespace LANTEREL.ShpViewer
 			{
 				if ( isAddLayer )
 				{
-					if ( m_axCommandBarsHandler.CommandController.GetCommandControl ( ( int ) CCCListItem.SELECT_FEATURES ).IsChecked ||
-					   m_axCommandBarsHandler.CommandController.GetCommandControl ( ( int ) CCCListItem.SELECT_FEATURE ).IsChecked )
+					if ( m_axCommandBarsHandler.CommandController.GetCommandControl ( ( int ) MainFormCommand.SELECT_FEATURES ).IsChecked ||
+					   m_axCommandBarsHandler.CommandController.GetCommandControl ( ( int ) MainFormCommand.SELECT_FEATURE ).IsChecked )
 					{
 						uxMap.FunctionMode = FunctionMode.None;
-						m_axCommandBarsHandler.CommandController.ExecuteCommand ( ( int ) CCCListItem.MAP_PAN );
+						m_axCommandBarsHandler.CommandController.ExecuteCommand ( ( int ) MainFormCommand.MAP_PAN );
 					}
 				}
 				else
 				{
 					uxMap.FunctionMode = FunctionMode.None;
-					m_axCommandBarsHandler.CommandController.ExecuteCommand ( ( int ) CCCListItem.MAP_PAN );
+					m_axCommandBarsHandler.CommandController.ExecuteCommand ( ( int ) MainFormCommand.MAP_PAN );
 				}
 			}
 			catch ( System.Exception ex )

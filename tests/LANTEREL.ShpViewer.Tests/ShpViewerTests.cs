@@ -74,22 +74,22 @@ namespace LANTEREL.ShpViewer.Tests
         {
             var expected = new Dictionary<string, int>
             {
-                { "newToolStripMenuItem", (int)CCCListItem.NEW_JOB }, { "newToolStripMenuItem_tool", (int)CCCVietItem.NEW_JOB_VIET },
-                { "openToolStripMenuItem", (int)CCCListItem.SETTINGS_OPEN }, { "openToolStripMenuItem_tool", (int)CCCVietItem.SETTINGS_OPEN_VIET },
-                { "saveToolStripMenuItem", (int)CCCListItem.SETTINGS_SAVE }, { "saveToolStripMenuItem_tool", (int)CCCVietItem.SETTINGS_SAVE_VIET },
-                { "addLayerToolStripMenuItem", (int)CCCListItem.ADD_LAYER }, { "addLayerToolStripMenuItem_tool", (int)CCCVietItem.ADD_LAYER_VIET },
-                { "exitToolStripMenuItem", (int)CCCListItem.EXIT }, { "exitToolStripMenuItem_tool", (int)CCCVietItem.EXIT_VIET },
-                { "legendToolStripMenuItem", (int)CCCListItem.LEGEND_LIST_ON_OFF }, { "legendToolStripMenuItem_tool", (int)CCCVietItem.LEGEND_LIST_ON_OFF_VIET },
-                { "attributeToolStripMenuItem", (int)CCCListItem.ATTRIBUTE }, { "attributeToolStripMenuItem_tool", (int)CCCVietItem.ATTRIBUTE_VIET },
-                { "selectedPropertyToolStripMenuItem", (int)CCCListItem.SET_SELECTED_FEATURE_SYMBOL },
-                { "selectedPropertyToolStripMenuItem_tool", (int)CCCVietItem.SET_SELECTED_FEATURE_SYMBOL_VIET },
-                { "sHPNGIToolStripMenuItem", (int)CCCListItem.SHP2NGI }, { "sHPNGIToolStripMenuItem_tool", (int)CCCVietItem.SHP2NGI_VIET },
-                { "sHPGMLToolStripMenuItem", (int)CCCListItem.SHP2GML }, { "sHPGMLToolStripMenuItem_tool", (int)CCCVietItem.SHP2GML_VIET },
-                { "sHPKMLToolStripMenuItem", (int)CCCListItem.SHP2KML }, { "sHPKMLToolStripMenuItem_tool", (int)CCCVietItem.SHP2KML_VIET },
-                { "helpToolStripMenuItem", (int)CCCListItem.HELP_CONTENTS }, { "appInfoToolStripMenuItem", (int)CCCListItem.HELP_ABOUT },
+                { "newToolStripMenuItem", (int)MainFormCommand.NEW_JOB }, { "newToolStripMenuItem_tool", (int)MainFormToolCommand.NEW_JOB_TOOL },
+                { "openToolStripMenuItem", (int)MainFormCommand.SETTINGS_OPEN }, { "openToolStripMenuItem_tool", (int)MainFormToolCommand.SETTINGS_OPEN_TOOL },
+                { "saveToolStripMenuItem", (int)MainFormCommand.SETTINGS_SAVE }, { "saveToolStripMenuItem_tool", (int)MainFormToolCommand.SETTINGS_SAVE_TOOL },
+                { "addLayerToolStripMenuItem", (int)MainFormCommand.ADD_LAYER }, { "addLayerToolStripMenuItem_tool", (int)MainFormToolCommand.ADD_LAYER_TOOL },
+                { "exitToolStripMenuItem", (int)MainFormCommand.EXIT }, { "exitToolStripMenuItem_tool", (int)MainFormToolCommand.EXIT_TOOL },
+                { "legendToolStripMenuItem", (int)MainFormCommand.LEGEND_LIST_ON_OFF }, { "legendToolStripMenuItem_tool", (int)MainFormToolCommand.LEGEND_LIST_ON_OFF_TOOL },
+                { "attributeToolStripMenuItem", (int)MainFormCommand.ATTRIBUTE }, { "attributeToolStripMenuItem_tool", (int)MainFormToolCommand.ATTRIBUTE_TOOL },
+                { "selectedPropertyToolStripMenuItem", (int)MainFormCommand.SET_SELECTED_FEATURE_SYMBOL },
+                { "selectedPropertyToolStripMenuItem_tool", (int)MainFormToolCommand.SET_SELECTED_FEATURE_SYMBOL_TOOL },
+                { "sHPNGIToolStripMenuItem", (int)MainFormCommand.SHP2NGI }, { "sHPNGIToolStripMenuItem_tool", (int)MainFormToolCommand.SHP2NGI_TOOL },
+                { "sHPGMLToolStripMenuItem", (int)MainFormCommand.SHP2GML }, { "sHPGMLToolStripMenuItem_tool", (int)MainFormToolCommand.SHP2GML_TOOL },
+                { "sHPKMLToolStripMenuItem", (int)MainFormCommand.SHP2KML }, { "sHPKMLToolStripMenuItem_tool", (int)MainFormToolCommand.SHP2KML_TOOL },
+                { "helpToolStripMenuItem", (int)MainFormCommand.HELP_CONTENTS }, { "appInfoToolStripMenuItem", (int)MainFormCommand.HELP_ABOUT },
                 // mainForm runs these ids itself (pan before work; a checked select tool, menu or button, forces pan).
-                { "panToolStripMenuItem", (int)CCCListItem.MAP_PAN },
-                { "selectToolStripMenuItem", (int)CCCListItem.SELECT_FEATURES }, { "selectToolStripMenuItem_tool", (int)CCCListItem.SELECT_FEATURE },
+                { "panToolStripMenuItem", (int)MainFormCommand.MAP_PAN },
+                { "selectToolStripMenuItem", (int)MainFormCommand.SELECT_FEATURES }, { "selectToolStripMenuItem_tool", (int)MainFormCommand.SELECT_FEATURE },
             };
             using (var host = new Host())
             {
@@ -100,8 +100,8 @@ namespace LANTEREL.ShpViewer.Tests
                     Assert.Equal(kv.Key + "=" + kv.Value, kv.Key + "=" + host.Raised.LastOrDefault());
                     Assert.NotNull(host.Bars.FindControl(kv.Value));
                 }
-                // The toolbar's layer picker is the combo mainForm fills and reads under ANENUM.
-                Assert.Same(host.Item("selectListToolStripMenuItem_tool"), host.Bars.FindControl((int)CCCListItem.ANENUM).GetToolStripComboBox());
+                // The toolbar's layer picker is the combo mainForm fills and reads under SELECT_LAYER_COMBO.
+                Assert.Same(host.Item("selectListToolStripMenuItem_tool"), host.Bars.FindControl((int)MainFormCommand.SELECT_LAYER_COMBO).GetToolStripComboBox());
             }
         }
 
@@ -111,8 +111,8 @@ namespace LANTEREL.ShpViewer.Tests
             using (var map = new Map())
             {
                 var bars = new AxCommandBarsHandler(map, new MenuStrip());
-                Assert.Equal("exitToolStripMenuItem", bars.FindControl((int)CCCListItem.EXIT).GetToolStripItem().Name);
-                Assert.NotNull(bars.FindControl((int)CCCVietItem.EXIT_VIET));
+                Assert.Equal("exitToolStripMenuItem", bars.FindControl((int)MainFormCommand.EXIT).GetToolStripItem().Name);
+                Assert.NotNull(bars.FindControl((int)MainFormToolCommand.EXIT_TOOL));
             }
             int[] ids = typeof(ControlID).GetFields().Select(f => (int)f.GetValue(null)).ToArray();
             Assert.Equal(ids.Length, ids.Distinct().Count());

@@ -6,7 +6,7 @@ namespace LANTEREL.Configuration
 	/// <summary>
 	/// mainForm 이 처리하는 메뉴 명령 아이디. AxCommandBarsHandler 가 등록한 NGUserCommand 값과 같다.
 	/// </summary>
-	public enum CCCListItem
+	public enum MainFormCommand
 	{
 		NEW_JOB = NGUserCommand.NewMap,
 		SETTINGS_OPEN = NGUserCommand.OpenMap,
@@ -30,7 +30,7 @@ namespace LANTEREL.Configuration
 		/// <summary>
 		/// 툴바의 레이어 선택 콤보(등록 키)
 		/// </summary>
-		ANENUM = NGUserToolCommand.CkbSelectLayerItem,
+		SELECT_LAYER_COMBO = NGUserToolCommand.CkbSelectLayerItem,
 		/// <summary>
 		/// 레이어 목록 새로고침: 등록된 메뉴가 없어 어느 아이디와도 겹치지 않는 값
 		/// </summary>
@@ -41,21 +41,21 @@ namespace LANTEREL.Configuration
 	/// mainForm 이 처리하는 툴바 명령 아이디(메뉴 아이디 × CONST_BUTTONID_INCREASE). NGUserToolCommand 값과 같다.
 	/// 도움말과 정보는 버튼이 없으므로 같은 규칙의 값만 갖는다.
 	/// </summary>
-	public enum CCCVietItem
+	public enum MainFormToolCommand
 	{
-		NEW_JOB_VIET = NGUserToolCommand.NewMap,
-		SETTINGS_OPEN_VIET = NGUserToolCommand.OpenMap,
-		SETTINGS_SAVE_VIET = NGUserToolCommand.SaveMap,
-		ADD_LAYER_VIET = NGUserToolCommand.AddShape,
-		EXIT_VIET = NGUserToolCommand.ExitApplication,
-		LEGEND_LIST_ON_OFF_VIET = NGUserToolCommand.Legend,
-		ATTRIBUTE_VIET = NGUserToolCommand.TableView,
-		SET_SELECTED_FEATURE_SYMBOL_VIET = NGUserToolCommand.SetSelectSymbol,
-		SHP2NGI_VIET = NGUserToolCommand.ExportNGI,
-		SHP2GML_VIET = NGUserToolCommand.ExportGML,
-		SHP2KML_VIET = NGUserToolCommand.ExportKML,
-		HELP_CONTENTS_VIET = NGUserCommand.Help * XControlID.CONST_BUTTONID_INCREASE,
-		HELP_ABOUT_VIET = NGUserCommand.AboutMe * XControlID.CONST_BUTTONID_INCREASE,
-		REFRESH_LAYER_VIET = CCCListItem.REFRESH_LAYER * XControlID.CONST_BUTTONID_INCREASE
+		NEW_JOB_TOOL = NGUserToolCommand.NewMap,
+		SETTINGS_OPEN_TOOL = NGUserToolCommand.OpenMap,
+		SETTINGS_SAVE_TOOL = NGUserToolCommand.SaveMap,
+		ADD_LAYER_TOOL = NGUserToolCommand.AddShape,
+		EXIT_TOOL = NGUserToolCommand.ExitApplication,
+		LEGEND_LIST_ON_OFF_TOOL = NGUserToolCommand.Legend,
+		ATTRIBUTE_TOOL = NGUserToolCommand.TableView,
+		SET_SELECTED_FEATURE_SYMBOL_TOOL = NGUserToolCommand.SetSelectSymbol,
+		SHP2NGI_TOOL = NGUserToolCommand.ExportNGI,
+		SHP2GML_TOOL = NGUserToolCommand.ExportGML,
+		SHP2KML_TOOL = NGUserToolCommand.ExportKML,
+		HELP_CONTENTS_TOOL = NGUserCommand.Help * XControlID.CONST_BUTTONID_INCREASE,
+		HELP_ABOUT_TOOL = NGUserCommand.AboutMe * XControlID.CONST_BUTTONID_INCREASE,
+		REFRESH_LAYER_TOOL = MainFormCommand.REFRESH_LAYER * XControlID.CONST_BUTTONID_INCREASE
 	}
 }
