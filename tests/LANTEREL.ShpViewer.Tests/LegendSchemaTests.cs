@@ -15,7 +15,7 @@ using ZALRATIA.Core.LegendSchema.IUSchema;
 
 namespace LANTEREL.ShpViewer.Tests
 {
-    /// <summary>Code-table and .nss legend/label building of part 001 (MapTools), on layers made as mainForm makes them.</summary>
+    /// <summary>Code-table and .nss legend/label building (MapTools), on layers made as mainForm makes them.</summary>
     public class LegendSchemaTests
     {
         static IMapLayer AddLayer(string shp)
