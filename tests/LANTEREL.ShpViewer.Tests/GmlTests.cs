@@ -14,7 +14,7 @@ using Xunit;
 namespace LANTEREL.ShpViewer.Tests
 {
     /// <summary>
-    /// SHP → GML (J16) from GmlExporterFactory on: point, multipoint, line (one two-part) and polygon-with-hole
+    /// SHP → GML from GmlExporterFactory on: point, multipoint, line (one two-part) and polygon-with-hole
     /// layers with Korean text, in GML 2.1.2 (the version the form uses) and 3.1.1, each with its .xsd.
     /// Runs under a culture with a decimal comma: coordinates are written with a point all the same.
     /// </summary>
