@@ -17,7 +17,7 @@ using static LANTEREL.ShpViewer.Tests.TestShapes;
 
 namespace LANTEREL.ShpViewer.Tests
 {
-    /// <summary>SHP → NGI/NDA (J15) through ToNGIConverter, read back with NGIReader/NDAReader (J18).</summary>
+    /// <summary>SHP → NGI/NDA through ToNGIConverter, read back with NGIReader/NDAReader.</summary>
     public class NgiConversionTests
     {
         /// <summary>Opens a shapefile into a map layer the way mainForm does.</summary>
