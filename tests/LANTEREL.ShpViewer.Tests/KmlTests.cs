@@ -13,7 +13,7 @@ using Xunit;
 namespace LANTEREL.ShpViewer.Tests
 {
     /// <summary>
-    /// KML export (J17) takes MapLayer (WPF), so only its coordinate conversion runs here:
+    /// KML export takes MapLayer (WPF), so only its coordinate conversion runs here:
     /// Korea 2000 TM from a .prj to WGS84 lon/lat, and the coordinate text of the geometries,
     /// the point writer's included (it takes no WPF type).
     /// </summary>
