@@ -17,7 +17,7 @@ using Xunit;
 namespace LANTEREL.ShpViewer.Tests
 {
     /// <summary>
-    /// Part 007: the menu bar, toolbar and status bar as mainForm builds them (its legend is WPF, so the
+    /// The menu bar, toolbar and status bar as mainForm builds them (its legend is WPF, so the
     /// form itself cannot load under Mono; the handlers are built here on a plain host the same way).
     /// </summary>
     public class ShpViewerTests
